@@ -33,7 +33,7 @@ public class BridgeTrigger : MonoBehaviour {
 						 
 			}
 			// Normal mode restores speed 20 and clears the gadget.
-			if (charactermovemode == PLAYERMOVEMODE.NORMAL) {
+			if (charactermovemode == PLAYERMOVEMODE.RUN) {
 				Listeners.instance.currentPlayerScript.setPlayerSpeed (20);
 				LagosePlayerGadgets off = Listeners.instance.GetTagetClass (typeof(LagosePlayerGadgets)) as LagosePlayerGadgets;
 				EventSender.SendEvent (off.lagosegadget, LAGOSEGADGET.NONE);

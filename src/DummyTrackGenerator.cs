@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Source.Event;
 
 /// <summary>
 /// Dummy track generator.

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using Lagos.Network;
 /// <summary>
 /// Kept across scene loads. instance is only set in Start, so it is null before the first Start.
 /// </summary>

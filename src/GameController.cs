@@ -308,7 +308,7 @@ public class GameController : Base
                         targetswipemode = TARGETSWIPEMODE.LEFT;
                         isGamePlayMode = false;
                     }
-                    if (closestobstacleprop.obstacle_type == OBSTACLE_TYPE.UP)
+                    if (closestobstacleprop.obstacle_type == OBSTACLE_TYPE.JUMP)
                     {
                         targetswipemode = TARGETSWIPEMODE.UP;
                         isGamePlayMode = false;

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class GameProp : Base, IDisposable
@@ -178,7 +177,7 @@ public class GameProp : Base, IDisposable
         {
             if (isMove == true)
             {
-                if (Listeners.instance.currentPlayerScript.PlayerMoveMode == PLAYERMOVEMODE.NORMAL)
+                if (Listeners.instance.currentPlayerScript.PlayerMoveMode == PLAYERMOVEMODE.RUN)
                 {
                     if (isMovableObjectExist() == true)
                     {

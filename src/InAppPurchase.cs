@@ -2,7 +2,6 @@ using UnityEngine;
 using RunnerGame;
 using System.Net.Sockets;
 using UnityEngine.UI;
-using ACE.Ads.Admob;
 
 
 public class InAppPurchase : Base

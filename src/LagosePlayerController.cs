@@ -163,6 +163,11 @@ public class LagosePlayerController : MonoBehaviour
 				localpointaction += LocalPointAction;
 		}
 
+		void OnDestroy ()
+		{
+				Listeners.obstacleaction -= ObstacleCallAction;
+		}
+
 		void IsMysteryBoxCollected (bool obj)
 		{
 				gameplaypoints.MysteryCollected = obj;

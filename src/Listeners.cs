@@ -58,6 +58,15 @@ public class Listeners : MonoBehaviour
         profile = profile.LoadPlayerProfile();
     }
 
+    /// <summary>
+    /// The static events outlive a reload, so this object's handlers leave them with it.
+    /// </summary>
+    void OnDestroy()
+    {
+        swipelisteners -= SwipeListener;
+        CoinCollector -= CoinCollectorOperation;
+    }
+
 	[ContextMenu("Delete All Level Completed ")]
 	void ClearAllLevelCompleted()
 	{

@@ -1,6 +1,5 @@
 using UnityEngine;
 using TorlaVik;
-using Lagos.Network;
 public class PartySceneCamera : MonoBehaviour
 {
 	[SerializeField] private GameObject CameraObject;

@@ -1134,7 +1134,7 @@ public class PlayerController : PlayerBehaviour
                         _state_timer = 0;
                         player_mode = PLAYERMOVEMODE.RUN;
                         prop.bodycollider.enabled = false;
-                        Destroy(prop.bodycollider.gameObject);
+                        UnityEngine.Object.Destroy(prop.bodycollider.gameObject);
                     }
                 }
                 // Power-ups need distance under 1. Each case except LONG_JUMP destroys the body
@@ -1159,7 +1159,7 @@ public class PlayerController : PlayerBehaviour
                             // call.
                             playeranimationcontroller.PlayerAnimationUpdate();
                             prop.bodycollider.enabled = false;
-                            Destroy(prop.bodycollider.gameObject);
+                            UnityEngine.Object.Destroy(prop.bodycollider.gameObject);
                             SoundScript.instance.PlayflySound(true);
                             SoundScript.instance.PlayRunSound(false);
                             GameController.instance.screenblinkeffect.SetActive(true);
@@ -1177,7 +1177,7 @@ public class PlayerController : PlayerBehaviour
                             GameController.instance.waterFillImage.gameObject.SetActive(true);
                             player_mode = PLAYERMOVEMODE.MAGNET;
                             prop.bodycollider.enabled = false;
-                            Destroy(prop.bodycollider.gameObject);
+                            UnityEngine.Object.Destroy(prop.bodycollider.gameObject);
                            
                             break;
                         // LONG_JUMP only records the power-up and resets the timer. player_mode is
@@ -1191,7 +1191,7 @@ public class PlayerController : PlayerBehaviour
                             GameController.instance.profile.player_mystery_box++;
                             Debug.Log("Game Controller mystery box nullables is " + GameController.instance.profile.player_mystery_box);
                             prop.bodycollider.enabled = false;
-                            Destroy(prop.bodycollider.gameObject);
+                            UnityEngine.Object.Destroy(prop.bodycollider.gameObject);
                             currentPowerup = POWERUP.MYSTERY_BOX;
                             break;
                     case POWERUP.SUPER_SHOES:
@@ -1205,7 +1205,7 @@ public class PlayerController : PlayerBehaviour
                             jumpSpeed = 12;
                             player_mode = PLAYERMOVEMODE.SNEAKERPEAK;
                             prop.bodycollider.enabled = false;
-                            Destroy(prop.bodycollider.gameObject);
+                            UnityEngine.Object.Destroy(prop.bodycollider.gameObject);
                         currentPowerup = POWERUP.SUPER_SHOES;
                         break;
 
@@ -1292,7 +1292,7 @@ public class PlayerController : PlayerBehaviour
                     }
 
                 }
-                if (prop.obstacle_type==OBSTACLE_TYPE.UP)
+                if (prop.obstacle_type==OBSTACLE_TYPE.JUMP)
                 {
                     if (obstacle_prop_distance > prop.deathdistance && obstacle_prop_distance < prop.safedistance)
                     {

@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using TorlaVik;
-using DG.Tweening;
-using UnityStandardAssets.CrossPlatformInput;
-using UnityStandardAssets.Utility;
-using UpdateBroken_;
-using AnimationState = UpdateBroken_.AnimationState;
 
 /// <summary>
 /// Reacts to CharacterController contacts: kills the player, knocks them into another lane, or sets

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using RunnerGame;
-using P31RestKit;
 
 public class SphereTrigger : MonoBehaviour
 {

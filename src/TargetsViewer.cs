@@ -148,18 +148,3 @@ public class TargetsViewer : MonoBehaviour {
 	}
 
 }
-// Represents an interface for specified type target view
-public interface ITargetViewer
-{
-	// Specifies that template UI object should de disabled during initialization
-	bool IsHideObject { get; }
-
-	// Specifies unique type of viewer interface
-	Type GetType { get; }
-
-	// Shows target in view
-	void Show(object view);
-
-	// Hides target view
-	void Hide();
-}

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using RunnerGame;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 public class goToMainPage : MonoBehaviour {
 

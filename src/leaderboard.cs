@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 /// <summary>
 /// Builds the friends' leaderboard. Each AddPanel call adds one row of picture, score and name
 /// under uicanvas.

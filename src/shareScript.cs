@@ -132,7 +132,7 @@ public class shareScript : MonoBehaviour {
 			faceProfile = Facebook.MiniJSON.Json.Deserialize(result.Text) as Dictionary<string, object>;
 			// The friends query is chained here so it only runs after the profile request has
 			// succeeded.
-			FB.API("/me?fields=friends.fields(installed,id,first_name)",Facebook.HttpMethod.GET,FBAPICallbackFriends, null);
+			FB.API("/me?fields=friends.fields(installed,id,first_name)",Facebook.HttpMethod.GET,FBAPICallbackFriends);
 		}
 	}
 

@@ -63,11 +63,13 @@ namespace TorlaVik
 			yesbutton.onClick.RemoveAllListeners();
 			nobutton.onClick.RemoveAllListeners();
 			okbutton.onClick.RemoveAllListeners();
-			// Yes/no mode hides ok but never reactivates yes and no, which an earlier ok popup
-			// turned off.
+			// Yes/no mode hides ok and turns yes and no back on, which an earlier ok popup turned
+			// off.
 			if (popupdata.yesaction != null)
 			{
 				okbutton.gameObject.SetActive(false);
+				yesbutton.gameObject.SetActive(true);
+				nobutton.gameObject.SetActive(true);
 				yesbutton.onClick.AddListener(YesButtonAction);
 				nobutton.onClick.AddListener(NoButtonAction);
 			}
