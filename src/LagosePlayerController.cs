@@ -590,7 +590,7 @@ public class LagosePlayerController : MonoBehaviour
 				// example, z 123.2 with a start z of 0 gives 124.
 				playerdistance = Mathf.CeilToInt (transform.position.z - startPosition.z);
 				gameplayui.scoretext.text = string.Empty + playerdistance;
-				Listeners.instance.profile.currentScore	= playerdistance;
+				Listeners.instance.profile.playerscore	= playerdistance;
 				gameplaypoints.localscore = playerdistance; //update value in local
 				// Multiplier bands from ScoreCalculation: 3 up to 10000, then 4, 5, 6 per 10000
 				// step, and 7 above 40000. The bounds are strict, so a value of exactly 10000,

@@ -126,7 +126,8 @@ public class PlayerProfile {
     	/// <returns>The player profile.</returns>
         public PlayerProfile LoadPlayerProfile()
         {
-            // With nothing stored, a fresh profile with default field values is returned.
+            // With nothing stored, a fresh profile with default field values is returned, its levels
+            // and progress at 1.
             string jsonString = PlayerPrefs.GetString("PlayerProfile", string.Empty);
             PlayerProfile profiledata = new PlayerProfile();
             if (!string.IsNullOrEmpty(jsonString))
@@ -143,6 +144,7 @@ public class PlayerProfile {
                 profiledata.playerKeys = int.Parse(jsonobj.GetField("Keys").ToString());
                 profiledata.skateboard = int.Parse(jsonobj.GetField("Skateboard").ToString());
                 profiledata.currentScore = int.Parse(jsonobj.GetField("Score").ToString());
+                profiledata.playerscore = profiledata.currentScore;
                 profiledata.current_character_code = int.Parse(jsonobj.GetField("Character_Code").ToString());
                 profiledata.isfacebookLogin = bool.Parse(jsonobj.GetField("IsFacebook").ToString());
     				profiledata.magnet_progress = int.Parse(jsonobj.GetField ("MagnetProgress").ToString()); 
@@ -154,8 +156,8 @@ public class PlayerProfile {
     				profiledata.characterstring = jsonobj.GetField ("Characters").str;
     				profiledata.maplevel = int.Parse(jsonobj.GetField("MapLevel").ToString());
     				profiledata.alllevelcompleted = int.Parse(jsonobj.GetField ("AllLevelCompleted").ToString());
-
-    				// Levels and progress start at 1, so a stored 0 is lifted to 1 on load.
+            }
+    				// Levels and progress start at 1, so a stored 0, or nothing stored, is lifted to 1 on load.
     				if (profiledata.maplevel == 0)
     					profiledata.maplevel = 1;
     					
@@ -167,7 +169,6 @@ public class PlayerProfile {
     					
     				if (profiledata.booster_progress == 0)
     					profiledata.booster_progress = 1;
-            }
             return profiledata;
         }
     

@@ -40,9 +40,12 @@ public static class Scenes
 		var listeners = Add<Listeners>(Obj("Listeners"));
 		var sound = Add<LagoseSound>(Obj("Sound"), ("soundassets", Sounds()));
 		Add<GameSettings>(Obj("GameSettings"));
-		DummyTrackGenerator generator = Track();
-		LagosePlayerController player = Player("Player", new Vector3(2.755f, 7.66f, 5));
-		var characters = Enumerable.Range(1, 4).Select(i => Player("Character" + i, new Vector3(2.755f, 7.66f, 5), false)).ToList();
+		var assets = new Assets();
+		Add<GameAssets>(Obj("GameAssets"), ("MysteryBox", assets.Props[POWERUP.MYSTERY_BOX].transform), ("keyprefab", assets.Props[POWERUP.KEY]),
+			("vehicleprefabs", new List<GameObject>()), ("coinparent", Obj("AirCoins")), ("opentruck", Engine.Prefab(Obj("Opentruck"))));
+		DummyTrackGenerator generator = Track(assets);
+		LagosePlayerController player = Player("Player", new Vector3(2.755f, 7.66f, 5), assets);
+		var characters = Enumerable.Range(1, 4).Select(i => Player("Character" + i, new Vector3(2.755f, 7.66f, 5), assets, false)).ToList();
 		var tutorial = Wire(Add<Tutorial>(UI("Tutorial"), ("StartTrack", generator.GetComponentsInChildren<TrackController>(true).FirstOrDefault())));
 		var camera = Add<PlayerCamera>(Obj("Camera"), ("target", player.transform.Find("CameraPoint")));
 		Add<SwipeControl>(Obj("SwipeControl"));
@@ -107,6 +110,8 @@ public static class Scenes
 		var page = Page<GamePlay>(canvas);
 		Transform counter = UI("HoverboardCounter", page.transform).transform;
 		page.transform.Find("hoverboard").SetParent(counter, false);
+		page.transform.Find("keyrevivebutton").SetParent(page.transform.Find("keypanel"), false);
+		page.transform.Find("keynumber").SetParent(page.transform.Find("keypanel"), false);
 		return page;
 	}
 
@@ -122,14 +127,14 @@ public static class Scenes
 	static SoundAssets Sounds()
 	{
 		var assets = new SoundAssets { soundassets = new List<SoundAsset>() };
-		foreach (var name in new[] { "background", "buttonclick", "swipe", "coin", "death", "jetpack", "powerup", "party" })
+		foreach (var name in new[] { "background", "buttonclick", "swipe", "coin", "death", "jetpack", "powerup", "party", "horn", "crowd" })
 			assets.soundassets.Add(new SoundAsset { statename = name, clip = new AudioClip { name = name, length = 0.5f },
 				volume = 1, soundpitch = 1, isloop = name == "background" || name == "party", isPlayOnAwake = name == "background" });
 		return assets;
 	}
 
 	/// <summary>A runner: the controller with its animation, gadgets, chaser and camera point.</summary>
-	static LagosePlayerController Player(string name, Vector3 position, bool active = true)
+	static LagosePlayerController Player(string name, Vector3 position, Assets assets, bool active = true)
 	{
 		GameObject go = Obj(name, null, active);
 		go.tag = "Player";
@@ -156,11 +161,12 @@ public static class Scenes
 			("poweruptimer", new PowerupTimer { JetpackTime = 300, HoverboarTime = 300, MagnetTime = 300, ShoesTime = 300, airgroundtimer = 100 }));
 		Add<LagosePlayerAnimation>(go, ("animationdb", db));
 		GameObject sphere = Obj("SphereTrigger", go.transform);
-		Add<SphereCollider>(sphere, ("radius", 0.5f), ("isTrigger", true));
+		Box(sphere, new Vector3(1, 1.5f, 10), true, new Vector3(0, 0.25f, 5));
 		sphere.AddComponent<SphereTrigger>();
 		GameObject magnet = Obj("MagnetArea", go.transform);
 		Box(magnet, new Vector3(8, 4, 12), true, new Vector3(0, 0, 4));
-		magnet.AddComponent<PowerupManagement>();
+		Add<PowerupManagement>(magnet, ("coinprefab", assets.Coin), ("xpositions", new List<float>()));
+		Box(Obj("RemoveBacks", go.transform), new Vector3(12, 6, 1), true, new Vector3(0, 0, -8)).gameObject.AddComponent<RemoveBacks>();
 		GameObject enabler = Obj("ObstacleEnabler", go.transform);
 		Box(enabler, new Vector3(10, 6, 4), true, new Vector3(0, 0, 60));
 		enabler.AddComponent<ObstacleEnable>();
@@ -169,20 +175,140 @@ public static class Scenes
 	}
 
 	/// <summary>The generator, its segment prefabs, and the start segment in the scene.</summary>
-	static DummyTrackGenerator Track()
+	static DummyTrackGenerator Track(Assets assets)
 	{
-		var prefabs = Enumerable.Range(0, TrackCount).Select(i => Engine.Prefab(Segment("Track" + i))).ToList();
-		GameObject start = Segment("Track0");
+		var prefabs = Enumerable.Range(0, TrackCount).Select(i => Engine.Prefab(Segment(i, assets))).ToList();
+		GameObject start = Segment(0, assets);
 		start.transform.position = StartTrackPosition;
 		return Add<DummyTrackGenerator>(Obj("TrackGenerator"), ("trackprefabs", prefabs), ("startTrack", start),
 			("MAX_TRACKER", 30f), ("MAX_z", SegmentLength));
 	}
 
-	static GameObject Segment(string name)
+	/// <summary>The prefabs the segments and the player share: a coin and the power-up props.</summary>
+	class Assets
 	{
-		GameObject track = Obj(name);
-		GameObject road = Obj("Road", new Vector3(6.655f, -0.5f, SegmentLength / 2), track.transform);
-		Box(road, new Vector3(12, 1, SegmentLength), false);
+		public GameObject Coin = Engine.Prefab(Coin("CoinEffect", Vector3.zero, null));
+		public Dictionary<POWERUP, GameObject> Props = new[] { POWERUP.COIN_MAGNET, POWERUP.JETPACK, POWERUP.SUPER_SHOES, POWERUP.MYSTERY_BOX, POWERUP.KEY }
+			.ToDictionary(p => p, p => Engine.Prefab(Prop(p, Vector3.zero, null)));
+	}
+
+	static GameObject Coin(string name, Vector3 position, Transform parent)
+	{
+		GameObject coin = Obj(name, position, parent);
+		Box(coin, new Vector3(1, 1, 1));
+		coin.AddComponent<CoinCollider>();
+		Add<CoinVisibleAnimation>(coin, ("animation", Animation(coin, Clip("spin", 1, WrapMode.Loop))));
+		return coin;
+	}
+
+	static GameObject Prop(POWERUP kind, Vector3 position, Transform parent)
+	{
+		GameObject prop = Obj(kind == POWERUP.MYSTERY_BOX ? "MysteryBox" : kind.ToString(), position, parent);
+		Box(prop, new Vector3(1, 1, 1));
+		Add<PropCollider>(prop, ("powerupmode", kind));
+		Obj("Model", prop.transform);
+		return prop;
+	}
+
+	/// <summary>An obstacle: its body, and a hit trigger on the face the player meets.</summary>
+	static GameProp Obstacle(string name, OBSTACLE_TYPE type, Vector3 position, Vector3 size, Transform parent, OBSTACLECOLLISIONMODE hit, Vector3 hitCenter, Vector3 hitSize)
+	{
+		GameObject go = Obj(name, position, parent);
+		Box(go, size, false, new Vector3(0, size.y / 2, 0));
+		go.AddComponent<MeshRenderer>();
+		var prop = Add<GameProp>(go, ("obstacle_type", type), ("prop_type", PROP_TYPES.OBSTACLE), ("isFixMove", name.StartsWith("Truck")));
+		GameObject trigger = Obj("Hit", hitCenter, go.transform);
+		Box(trigger, hitSize);
+		Add<ObstacleColliderTrigger>(trigger, ("obsmode", hit));
+		return prop;
+	}
+
+	static float Lane(int lane) { return 6.655f + 2.105f * lane; }
+
+	/// <summary>
+	/// Segment i: a road SegmentLength long, the spawner and activator triggers, a sound trigger,
+	/// its TrackController with power-up points, and by its index: the tutorial markers (0),
+	/// obstacles and a power-up prop (1 to 4 in turn), a bridge (6, 11, the first of levels 2 and 3), an escape (13).
+	/// </summary>
+	static GameObject Segment(int i, Assets assets)
+	{
+		GameObject track = Obj("Track" + i.ToString("00"));
+		Transform t = track.transform;
+		Box(Obj("Road", new Vector3(Lane(0), -0.5f, SegmentLength / 2), t), new Vector3(12, 1, SegmentLength), false);
+		Box(Obj("LevelSpawner", new Vector3(Lane(0), 1, 50), t), new Vector3(12, 40, 1)).gameObject.AddComponent<LevelSpawner>();
+		Box(Obj("NextTrackActivator", new Vector3(Lane(0), 1, 60), t), new Vector3(12, 40, 1)).gameObject.AddComponent<NextTrackActivator>();
+		Box(Obj("SoundTrigger", new Vector3(Lane(0), 1, 20), t), new Vector3(12, 40, 1)).gameObject.AddComponent<SoundTrigger>();
+		GameObject obstacles = Obj("Obstacles", t, false);
+		Transform holder = Obj("Holder", obstacles.transform).transform;
+		Add<ObstacleActivator>(track, ("obstacle", obstacles), ("soundtriggers", new List<SoundTrigger>()));
+
+		GameObject controller = Obj("TrackController", t);
+		var points = new[] { -1, 0, 1 }.Select(l => Obj("PowerupPoint", new Vector3(Lane(l), 0.5f, 90), controller.transform).transform).ToList();
+		Add<TrackController>(controller, ("powerup_points", points), ("powerup_prefabs", assets.Props.Values.Select(p => p.transform).ToList()),
+			("obstacle_prefabs", new List<Transform>()), ("coin_system", new List<CoinSystem>()), ("vehicle_prefabs", new List<Transform>()),
+			("invisible_obstacles", new List<Transform>()), ("obstacle_points", new List<Transform>()), ("vehicle_points", new List<Transform>()),
+			("invisible_points", new List<Transform>()));
+		Coins(t, i % 2 == 0 ? COIN_DRAW_MODE.LINEAR : COIN_DRAW_MODE.CENTER_ARC, assets);
+
+		if (i == 0)
+		{
+			GameObject tutorial = Obj("Tutorial", controller.transform, false);
+			foreach (var (marker, z) in new[] { ("TutorialRight", 25), ("TutorialLeft", 40), ("TutorialUp", 55), ("TutorialDown", 70) })
+				Box(Obj(marker, new Vector3(Lane(0), 1, z), tutorial.transform), new Vector3(12, 40, 1));
+		}
+		else if ((i - 1) % 4 == 0)
+		{
+			Obstacle("Barrier", OBSTACLE_TYPE.JUMP, new Vector3(Lane(0), 0, 30), new Vector3(2, 1, 0.5f), holder, OBSTACLECOLLISIONMODE.DEATH, new Vector3(0, 0.5f, -0.5f), new Vector3(1.8f, 1, 0.4f));
+			Prop(POWERUP.COIN_MAGNET, new Vector3(Lane(0), 0.5f, 75), holder);
+		}
+		else if ((i - 1) % 4 == 1)
+		{
+			Obstacle("Bigup", OBSTACLE_TYPE.DOWN, new Vector3(Lane(0), 0, 30), new Vector3(2, 3, 0.5f), holder, OBSTACLECOLLISIONMODE.DEATH, new Vector3(0, 1, -0.5f), new Vector3(1.8f, 2, 0.4f));
+			Prop(POWERUP.JETPACK, new Vector3(Lane(0), 0.5f, 75), holder);
+		}
+		else if ((i - 1) % 4 == 2)
+		{
+			Obstacle("Wall", OBSTACLE_TYPE.RIGHT, new Vector3(Lane(-1), 0, 30), new Vector3(1, 3, 20), holder, OBSTACLECOLLISIONMODE.MOVERIGHT, new Vector3(0.6f, 1, 0), new Vector3(0.2f, 2, 20));
+			Obstacle("Truck1", OBSTACLE_TYPE.LEFT, new Vector3(Lane(1), 0, 40), new Vector3(1.5f, 3, 8), holder, OBSTACLECOLLISIONMODE.MOVELEFT, new Vector3(-0.85f, 1, 0), new Vector3(0.2f, 2, 8));
+			Prop(POWERUP.SUPER_SHOES, new Vector3(Lane(0), 0.5f, 75), holder);
+		}
+		else
+		{
+			Obstacle("Barrier", OBSTACLE_TYPE.JUMP, new Vector3(Lane(0), 0, 30), new Vector3(2, 1, 0.5f), holder, OBSTACLECOLLISIONMODE.DEATH, new Vector3(0, 0.5f, -0.5f), new Vector3(1.8f, 1, 0.4f));
+			Prop(POWERUP.KEY, new Vector3(Lane(0), 0.5f, 70), holder);
+			Prop(POWERUP.MYSTERY_BOX, new Vector3(Lane(0), 0.5f, 80), holder);
+		}
+		if (i % 5 == 1 && i > 5)
+		{
+			Add<BridgeTrigger>(Box(Obj("BridgeStart", new Vector3(Lane(0), 1, 5), t), new Vector3(12, 40, 1)).gameObject, ("charactermovemode", PLAYERMOVEMODE.BRIDGE));
+			Add<BridgeTrigger>(Box(Obj("BridgeEnd", new Vector3(Lane(0), 1, 95), t), new Vector3(12, 40, 1)).gameObject, ("charactermovemode", PLAYERMOVEMODE.RUN));
+		}
+		if (i == 13)
+			Wire(Box(Obj("Escape", new Vector3(Lane(0), 1, 85), t), new Vector3(12, 40, 1)).gameObject.AddComponent<EscapeTrigger>());
+
+		GameObject buildings = Obj("Buildings", t);
+		buildings.AddComponent<MeshFilter>();
+		for (int side = -1; side <= 1; side += 2)
+			Add<MeshFilter>(Obj("Building", new Vector3(Lane(0) + side * 8, 0, 50), buildings.transform), ("sharedMesh", Cube()));
+		buildings.AddComponent<MeshCombiner>();
 		return track;
+	}
+
+	static Mesh Cube()
+	{
+		return new Mesh { vertices = Enumerable.Range(0, 8).Select(v => new Vector3(v & 1, (v >> 1) & 1, (v >> 2) & 1)).ToArray() };
+	}
+
+	/// <summary>Coins drawn by InstantiateCoins: a line between two points, or a pre-placed arc.</summary>
+	static void Coins(Transform track, COIN_DRAW_MODE mode, Assets assets)
+	{
+		GameObject coins = Obj("Coins", track);
+		GameObject linear = Obj("linear", coins.transform, false);
+		var points = new[] { 18, 38 }.Select(z => Obj("Point", new Vector3(Lane(0), 0.5f, z), linear.transform)).ToList();
+		Add<instantiateCoinsLinearly>(linear, ("points", points), ("coin_prefab", assets.Coin), ("noOfCoins", 10));
+		GameObject arc = Obj("center_arc", coins.transform, false);
+		for (int c = 0; c < 10; c++)
+			Coin("CoinEffect", new Vector3(Lane(0), 0.5f + 2 * Mathf.Sin(c * 0.314f), 40 + 2 * c), arc.transform);
+		Wire(Add<InstantiateCoins>(coins, ("currentCoinDrawMode", mode), ("coinPrefab", assets.Coin), ("linear", linear), ("center_arc", arc)));
 	}
 }

@@ -63,6 +63,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			Physics.Reset();
+			Random.InitState(1);
 		}
 
 		public static void RegisterLevel(int level, Action builder) { builders[level] = builder; }

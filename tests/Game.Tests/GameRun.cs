@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -14,7 +15,7 @@ sealed class GameRun : IDisposable
 {
 	public readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
 
-	public GameRun(bool boot = true, string prefsFile = null)
+	public GameRun(bool boot = true, string prefsFile = null, bool tutorialDone = false)
 	{
 		PrefsFile = prefsFile ?? PrefsFile;
 		Environment.SetEnvironmentVariable("UNITY_PREFS", PrefsFile);
@@ -22,6 +23,7 @@ sealed class GameRun : IDisposable
 		Engine.Reset();
 		FB.Reset();
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		if (tutorialDone) PlayerPrefs.SetInt("TutorialCompleted", 1);
 		Scenes.Register();
 		Engine.Load(0);
 		if (boot) Run("wait 8");
@@ -30,6 +32,36 @@ sealed class GameRun : IDisposable
 	public string Run(params string[] commands) { return string.Concat(commands.Select(Commands.Run)); }
 
 	public static T Page<T>() where T : MonoBehaviour { return (T)TargetsViewer.GetTagetClass(typeof(T)); }
+
+	public static LagosePlayerController Player { get { return (LagosePlayerController)Listeners.instance.GetTagetClass(typeof(LagosePlayerController)); } }
+
+	/// <summary>Starts a run from Home as a player does: Play, then a tap on the screen.</summary>
+	public string StartRun() { return Run("tap Play", "tap", "wait 0.1"); }
+
+	/// <summary>
+	/// Runs frames until the condition holds, swiping as a player would at each obstacle in the
+	/// player's lane (up over a JUMP, down under a DOWN) when dodge is set.
+	/// </summary>
+	public void RunUntil(Func<bool> done, bool dodge = false, float seconds = 60)
+	{
+		var handled = new HashSet<GameProp>();
+		for (int frame = 0; frame < seconds / Time.step && !done(); frame++)
+		{
+			Engine.Frame();
+			if (!dodge) continue;
+			Vector3 p = Player.transform.position;
+			foreach (var track in (List<GameObject>)Build.Get(DummyTrackGenerator.instance, "generatedtracks"))
+				foreach (var prop in track.GetComponentsInChildren<GameProp>())
+				{
+					float ahead = prop.transform.position.z - p.z;
+					if (Math.Abs(prop.transform.position.x - p.x) < 1 && ahead > 6 && ahead < 9 && handled.Add(prop))
+						Run(prop.obstacle_type == OBSTACLE_TYPE.DOWN ? "swipe down" : "swipe up");
+				}
+		}
+		Assert.True(done(), "the run did not get there in time: " + Commands.Show());
+	}
+
+	public void RunTo(float z, bool dodge = false) { RunUntil(() => Player.transform.position.z >= z, dodge); }
 
 	public void Dispose() { Engine.Reset(); }
 }

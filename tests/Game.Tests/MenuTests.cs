@@ -89,9 +89,10 @@ public class MenuTests
 		{
 			PlayerPrefs.SetInt("TutorialCompleted", 1);
 			game.Run("wait 8", "tap Cheat", "wait 9", "tap Play", "tap", "wait 1");
+			int coins = Listeners.instance.profile.coins;
 			Listeners.CoinCollector();
+			Assert.Equal(coins + 1, Listeners.instance.profile.coins);
 			Assert.Contains("lane LEFT", game.Run("swipe left", "wait 1", "show"));
-			Assert.Equal(20001, Listeners.instance.profile.coins);
 			Assert.Empty(Engine.Errors);
 		}
 	}

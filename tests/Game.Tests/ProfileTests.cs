@@ -30,7 +30,8 @@ public class ProfileTests
 		Environment.SetEnvironmentVariable("UNITY_PREFS", null);
 		PlayerPrefs.Reload();
 		PlayerPrefs.DeleteAll();
-		Assert.Equal(0, new PlayerProfile().LoadPlayerProfile().coins);
+		PlayerProfile fresh = new PlayerProfile().LoadPlayerProfile();
+		Assert.Equal((0, 1, 1, 1), (fresh.coins, fresh.magnet_progress, fresh.supershoes_progress, fresh.booster_progress));
 
 		new PlayerProfile().SavePlayerProfile();
 		PlayerProfile loaded = new PlayerProfile().LoadPlayerProfile();
