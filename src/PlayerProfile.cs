@@ -188,8 +188,9 @@ public class PlayerProfile {
     	/// <returns>The map value.</returns>
     	public static int GetMapValue()
     	{
-    		// Returns 1 when nothing has been stored.
-    		return PlayerPrefs.GetInt ("MapAmount",1);
+    		// The higher of this key and the saved profile's MapLevel, which escape and the cheat set;
+    		// 1 when nothing has been stored.
+    		return System.Math.Max (PlayerPrefs.GetInt ("MapAmount",1), new PlayerProfile ().LoadPlayerProfile ().maplevel);
     	}
 
     }

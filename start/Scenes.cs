@@ -158,7 +158,7 @@ public static class Scenes
 		var controller = Add<LagosePlayerController>(go, ("playmode", PLAYMODE.NONE), ("playerrunmode", PLAYERMOVEMODE.NONE),
 			("flashanimation", Animation(Obj("Flash", go.transform), Clip("flash", 0.3f))),
 			("effectanimation", Animation(Obj("Effect", go.transform), Clip("effect", 0.3f))),
-			("poweruptimer", new PowerupTimer { JetpackTime = 300, HoverboarTime = 300, MagnetTime = 300, ShoesTime = 300, airgroundtimer = 100 }));
+			("poweruptimer", new PowerupTimer { JetpackTime = 100, HoverboarTime = 300, MagnetTime = 300, ShoesTime = 300, airgroundtimer = 50 }));
 		Add<LagosePlayerAnimation>(go, ("animationdb", db));
 		GameObject sphere = Obj("SphereTrigger", go.transform);
 		Box(sphere, new Vector3(1, 1.5f, 10), true, new Vector3(0, 0.25f, 5));
@@ -260,6 +260,8 @@ public static class Scenes
 		{
 			Obstacle("Barrier", OBSTACLE_TYPE.JUMP, new Vector3(Lane(0), 0, 30), new Vector3(2, 1, 0.5f), holder, OBSTACLECOLLISIONMODE.DEATH, new Vector3(0, 0.5f, -0.5f), new Vector3(1.8f, 1, 0.4f));
 			Prop(POWERUP.COIN_MAGNET, new Vector3(Lane(0), 0.5f, 75), holder);
+			for (int z = 86; z <= 94; z += 2)
+				Coin("CoinEffect", new Vector3(Lane(-1), 0.5f, z), holder);
 		}
 		else if ((i - 1) % 4 == 1)
 		{
@@ -268,8 +270,12 @@ public static class Scenes
 		}
 		else if ((i - 1) % 4 == 2)
 		{
-			Obstacle("Wall", OBSTACLE_TYPE.RIGHT, new Vector3(Lane(-1), 0, 30), new Vector3(1, 3, 20), holder, OBSTACLECOLLISIONMODE.MOVERIGHT, new Vector3(0.6f, 1, 0), new Vector3(0.2f, 2, 20));
-			Obstacle("Truck1", OBSTACLE_TYPE.LEFT, new Vector3(Lane(1), 0, 40), new Vector3(1.5f, 3, 8), holder, OBSTACLECOLLISIONMODE.MOVELEFT, new Vector3(-0.85f, 1, 0), new Vector3(0.2f, 2, 8));
+			for (int z = 15; z <= 90; z += 15)
+			{
+				GameProp block = Obstacle("Block", OBSTACLE_TYPE.NONE, new Vector3(Lane(-1), 0, z), new Vector3(1.5f, 2, 1), holder, OBSTACLECOLLISIONMODE.MOVELEFT, new Vector3(0, 1, -0.6f), new Vector3(1.2f, 2, 0.2f));
+				Add<ObstacleColliderTrigger>(Box(Obj("Side", new Vector3(0.85f, 1, 0), block.transform), new Vector3(0.2f, 2, 1)).gameObject, ("obsmode", OBSTACLECOLLISIONMODE.MOVERIGHT));
+			}
+			Obstacle("Truck1", OBSTACLE_TYPE.NONE, new Vector3(Lane(1), 0, 60), new Vector3(1.5f, 3, 8), holder, OBSTACLECOLLISIONMODE.MOVERIGHT, new Vector3(0, 1, -4.1f), new Vector3(1.2f, 2, 0.2f));
 			Prop(POWERUP.SUPER_SHOES, new Vector3(Lane(0), 0.5f, 75), holder);
 		}
 		else

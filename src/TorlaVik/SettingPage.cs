@@ -69,6 +69,8 @@ namespace TorlaVik
 			PlayerPrefs.SetInt ("TutorialCompleted", 0);
             EventSender.SendEvent<string>(sound.soundstate,"button");
 			EventSender.SendEvent (DummyTrackGenerator.instance.tutorialaction);
+			Tutorial tutorial = Listeners.instance.GetTagetClass(typeof(Tutorial)) as Tutorial;
+			tutorial.AgainTutorialCheck ();
         }
 
         void PleaseWaitAction(bool obj)

@@ -54,7 +54,7 @@ sealed class GameRun : IDisposable
 				foreach (var prop in track.GetComponentsInChildren<GameProp>())
 				{
 					float ahead = prop.transform.position.z - p.z;
-					if (Math.Abs(prop.transform.position.x - p.x) < 1 && ahead > 6 && ahead < 9 && handled.Add(prop))
+					if (Math.Abs(prop.transform.position.x - p.x) < 1 && ahead > 2 && ahead < 9 && Player.GetComponent<CharacterController>().isGrounded && handled.Add(prop))
 						Run(prop.obstacle_type == OBSTACLE_TYPE.DOWN ? "swipe down" : "swipe up");
 				}
 		}
