@@ -273,7 +273,7 @@ public static class Scenes
 			for (int z = 15; z <= 90; z += 15)
 			{
 				GameProp block = Obstacle("Block", OBSTACLE_TYPE.NONE, new Vector3(Lane(-1), 0, z), new Vector3(1.5f, 2, 1), holder, OBSTACLECOLLISIONMODE.MOVELEFT, new Vector3(0, 1, -0.6f), new Vector3(1.2f, 2, 0.2f));
-				Add<ObstacleColliderTrigger>(Box(Obj("Side", new Vector3(0.85f, 1, 0), block.transform), new Vector3(0.2f, 2, 1)).gameObject, ("obsmode", OBSTACLECOLLISIONMODE.MOVERIGHT));
+				Add<ObstacleColliderTrigger>(Box(Obj("Side", new Vector3(0.85f, 1, 0), block.transform), new Vector3(0.2f, 2, 4)).gameObject, ("obsmode", OBSTACLECOLLISIONMODE.MOVERIGHT));
 			}
 			Obstacle("Truck1", OBSTACLE_TYPE.NONE, new Vector3(Lane(1), 0, 60), new Vector3(1.5f, 3, 8), holder, OBSTACLECOLLISIONMODE.MOVERIGHT, new Vector3(0, 1, -4.1f), new Vector3(1.2f, 2, 0.2f));
 			Prop(POWERUP.SUPER_SHOES, new Vector3(Lane(0), 0.5f, 75), holder);
