@@ -22,6 +22,7 @@ public class InAppPurchase : Base
 		GoogleIAB.queryInventory(RunnerGame.Utils.inappids);
 
 		RunnerGame.Utils.consumeresponse += ConsumeResponseOperation;
+		GoogleIAB.purchaseSucceededEvent += PurchaseSucceededOperation;
 		// Copies the Inspector value into Utils so shared purchase code reads it.
 		RunnerGame. Utils.isFake = isFake;
 	}
@@ -30,15 +31,24 @@ public class InAppPurchase : Base
 	{
 	}
 
+	/// <summary>
+	/// A paid product is credited by the purchase state set before the purchase started.
+	/// </summary>
+	void PurchaseSucceededOperation (string obj)
+	{
+		Listeners.instance.profile = RunnerGame.Utils.SuccessBuyItem ();
+	}
+
 	protected override void OnEnable ()
 	{
 	}
 
 	protected override void OnDisable ()
 	{
-		// The handler is added only in Start, so after a disable and re-enable it stays
+		// The handlers are added only in Start, so after a disable and re-enable they stay
 		// unsubscribed.
 		RunnerGame.Utils.consumeresponse -= ConsumeResponseOperation;
+		GoogleIAB.purchaseSucceededEvent -= PurchaseSucceededOperation;
 	}
 
 	protected override void OnDestroy ()

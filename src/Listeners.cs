@@ -116,14 +116,15 @@ public class Listeners : MonoBehaviour
     void AssignPlayerModel(LagosePlayerController lagos)
     {
            playercontrollerdummy = lagos;
-           // Removing at i while i still advances skips the element moved into slot i.
-           for (int i = 0; i < playablleclasses.Count;i++)
+           // Looping backward, so removing at i skips no element, and only once per element.
+           for (int i = playablleclasses.Count - 1; i >= 0; i--)
            {
             for (int j = 0; j < removingtypes.Length; j++)
             {
                 if (playablleclasses[i].GetType().ToString() == removingtypes[j])
                 {
                     playablleclasses.RemoveAt(i);
+                    break;
                 }
             }
            }

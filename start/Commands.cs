@@ -80,8 +80,8 @@ public static class Commands
 			{
 				Vector3 p = player.transform.position;
 				string lane = Math.Abs(p.x - 0.65f) < 0.05f ? "LEFT" : Math.Abs(p.x - 4.86f) < 0.05f ? "RIGHT" : Math.Abs(p.x - player.StartPosition.x) < 0.05f ? "CENTER" : "between";
-				screen.Append(string.Format(CultureInfo.InvariantCulture, "Player: lane {0}, mode {1}, play {2}, position {3}, coins {4} (this run {5}), score {6}\n",
-					lane, player.PlayerMoveMode, player.playmode, p, Listeners.instance.profile.coins, player.gameplaypoints.localcoinamount, player.gameplaypoints.localscore));
+				screen.Append(string.Format(CultureInfo.InvariantCulture, "{7}: lane {0}, mode {1}, play {2}, position {3}, coins {4} (this run {5}), score {6}\n",
+					lane, player.PlayerMoveMode, player.playmode, p, Listeners.instance.profile.coins, player.gameplaypoints.localcoinamount, player.gameplaypoints.localscore, player.gameObject.name));
 			}
 		}
 		return screen.ToString();

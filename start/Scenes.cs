@@ -45,15 +45,10 @@ public static class Scenes
 			("vehicleprefabs", new List<GameObject>()), ("coinparent", Obj("AirCoins")), ("opentruck", Engine.Prefab(Obj("Opentruck"))));
 		DummyTrackGenerator generator = Track(assets);
 		LagosePlayerController player = Player("Player", new Vector3(2.755f, 7.66f, 5), assets);
-		var characters = Enumerable.Range(1, 4).Select(i => Player("Character" + i, new Vector3(2.755f, 7.66f, 5), assets, false)).ToList();
+		var characters = Enumerable.Range(1, 4).Select(i => Player("Character" + i, new Vector3(2.755f, 7.66f, 5), assets)).ToList();
 		var tutorial = Wire(Add<Tutorial>(UI("Tutorial"), ("StartTrack", generator.GetComponentsInChildren<TrackController>(true).FirstOrDefault())));
 		var camera = Add<PlayerCamera>(Obj("Camera"), ("target", player.transform.Find("CameraPoint")));
 		Add<SwipeControl>(Obj("SwipeControl"));
-		var selection = Add<SelectionCharecture>(Obj("Selection"), ("set_first_player", characters[0].gameObject),
-			("set_second_player", characters[1].gameObject), ("set_third_player", characters[2].gameObject),
-			("set_fourth_player", characters[3].gameObject), ("pc", camera));
-		Set(selection, "typeOfPlayer", Enumerable.Range(1, 4).Select(i => Obj("Model" + i, new Vector3(i * 2, 0, 0), selection.transform)).ToList());
-		Wire(selection);
 
 		GameObject controllers = Obj("GameController");
 		var coins = Add<ObstacleCoinPowerupController>(controllers);
@@ -73,6 +68,12 @@ public static class Scenes
 			Page<StorePage>(canvas), Map(canvas), GamePlay(canvas), Page<Pausepage>(canvas), Page<DeadPage>(canvas),
 			Page<TutorialPage>(canvas), BoxPrize(canvas), Page<CongratulationPage>(canvas), Page<FBPopup>(canvas), Page<ErrorPopup>(canvas),
 		};
+		Transform models = UI("Models", viewer.pages.OfType<ChoosePlayer>().First().transform).transform;
+		var selection = Add<SelectionCharecture>(Obj("Selection"), ("set_first_player", characters[0].gameObject),
+			("set_second_player", characters[1].gameObject), ("set_third_player", characters[2].gameObject),
+			("set_fourth_player", characters[3].gameObject), ("pc", camera),
+			("typeOfPlayer", Enumerable.Range(1, 4).Select(i => Obj("Model" + i, new Vector3(137 * i, 0, 0), models)).ToList()));
+		Wire(selection);
 		GameObject rows = UI("Rows", viewer.pages.OfType<Fbleaderboard>().First().transform);
 		GameObject row = Engine.Prefab(UI("Row"));
 		Wire(Add<ChunkMono>(row));
@@ -80,7 +81,7 @@ public static class Scenes
 
 		Set(listeners, "playercontrollerdummy", player);
 		Set(listeners, "trackgenerator", generator);
-		Set(listeners, "removingtypes", new[] { "LagosePlayerController", "LagosePlayerGadgets", "LagosePlayerAnimation" });
+		Set(listeners, "removingtypes", new[] { "LagosePlayerAnimation", "LagosePlayerGadgets", "LagosePlayerController" });
 		Set(listeners, "playablleclasses", new List<MonoBehaviour> { generator, sound, tutorial, camera, selection, player,
 			player.GetComponentInChildren<SphereTrigger>(), player.GetComponentInChildren<PowerupManagement>() }.Where(c => c != null).ToList());
 	}
@@ -134,9 +135,9 @@ public static class Scenes
 	}
 
 	/// <summary>A runner: the controller with its animation, gadgets, chaser and camera point.</summary>
-	static LagosePlayerController Player(string name, Vector3 position, Assets assets, bool active = true)
+	static LagosePlayerController Player(string name, Vector3 position, Assets assets)
 	{
-		GameObject go = Obj(name, null, active);
+		GameObject go = Obj(name);
 		go.tag = "Player";
 		go.transform.position = position;
 		Add<CharacterController>(go, ("radius", 0.4f), ("height", 2f));

@@ -22,6 +22,7 @@ sealed class GameRun : IDisposable
 		PlayerPrefs.Reload();
 		Engine.Reset();
 		FB.Reset();
+		GoogleIAB.AnswerPaidForTest(false);
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		if (tutorialDone) PlayerPrefs.SetInt("TutorialCompleted", 1);
 		Scenes.Register();
@@ -60,6 +61,19 @@ sealed class GameRun : IDisposable
 		}
 		Assert.True(done(), "the run did not get there in time: " + Commands.Show());
 	}
+
+	/// <summary>A game booted on a stored profile that the change sets.</summary>
+	public static GameRun Stored(Action<PlayerProfile> change)
+	{
+		var game = new GameRun(boot: false, tutorialDone: true);
+		var profile = new PlayerProfile().LoadPlayerProfile();
+		change(profile);
+		profile.SavePlayerProfile();
+		game.Run("wait 8");
+		return game;
+	}
+
+	public static PlayerProfile Saved { get { return new PlayerProfile().LoadPlayerProfile(); } }
 
 	public void RunTo(float z, bool dodge = false) { RunUntil(() => Player.transform.position.z >= z, dodge); }
 

@@ -95,17 +95,6 @@ public class RunEventTests
 		}
 	}
 
-	/// <summary>A game booted on a stored profile that the change sets.</summary>
-	static GameRun Stored(Action<PlayerProfile> change)
-	{
-		var game = new GameRun(boot: false, tutorialDone: true);
-		var profile = new PlayerProfile().LoadPlayerProfile();
-		change(profile);
-		profile.SavePlayerProfile();
-		game.Run("wait 8");
-		return game;
-	}
-
 	[Fact]
 	public void The_hoverboard_needs_a_board_spends_one_and_absorbs_a_hit()
 	{
@@ -115,7 +104,7 @@ public class RunEventTests
 			game.Run("tap hoverboardbutton");
 			Assert.Equal(PLAYERMOVEMODE.RUN, GameRun.Player.PlayerMoveMode);
 		}
-		using (var game = Stored(p => p.skateboard = 2))
+		using (var game = GameRun.Stored(p => p.skateboard = 2))
 		{
 			Assert.Contains("  hoverboard: 2\n", game.StartRun() + game.Run("show"));
 			game.RunTo(60);
@@ -166,7 +155,7 @@ public class RunEventTests
 	[Fact]
 	public void A_deadly_hit_opens_the_key_panel_two_keys_revive_and_fewer_start_the_unpaid_purchase()
 	{
-		using (var game = Stored(p => p.playerKeys = 3))
+		using (var game = GameRun.Stored(p => p.playerKeys = 3))
 		{
 			game.StartRun();
 			game.RunUntil(() => GameRun.Player.PlayerMoveMode == PLAYERMOVEMODE.NONE);
