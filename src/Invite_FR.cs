@@ -258,8 +258,8 @@ public class Invite_FR : MonoBehaviour
 
 	public void SetScore ()
 	{
-		// The posted score is what a newly constructed PlayerProfile holds.
-		PlayerProfile profile = new PlayerProfile ();
+		// The posted score is the saved profile's.
+		PlayerProfile profile = new PlayerProfile ().LoadPlayerProfile ();
 		var scoreData = new Dictionary<string, string> ();
 		scoreData ["score"] = profile.currentScore.ToString ();
 

@@ -77,7 +77,24 @@ public static class Scenes
 		GameObject rows = UI("Rows", viewer.pages.OfType<Fbleaderboard>().First().transform);
 		GameObject row = Engine.Prefab(UI("Row"));
 		Wire(Add<ChunkMono>(row));
-		Add<LeaderboardPanel>(rows, ("rowprefab", row.GetComponent<ChunkMono>()), ("content", rows.transform));
+		Add<LeaderboardPanel>(Obj("LeaderboardPanel"), ("rowprefab", row.GetComponent<ChunkMono>()), ("content", rows.transform));
+		Transform settings = viewer.pages.OfType<SettingPage>().First().transform;
+		foreach (var name in new[] { "MusicToggle", "SoundToggle" })
+		{
+			GameObject toggle = UI(name, settings);
+			toggle.AddComponent<Toggle>();
+			toggle.AddComponent<ToggleButton>();
+		}
+		var board = Add<leaderboard>(UI("FriendsBoard", canvas.transform), ("friendsscorepanel", new List<GameObject>()),
+			("friendsimagepanel", new List<GameObject>()), ("friendsnamepanel", new List<GameObject>()));
+		Set(board, "imageprefab", Engine.Prefab(UI("FriendImage")));
+		board.imageprefab.AddComponent<Image>();
+		foreach (var prefab in new[] { "scoreprefab", "textprefab" })
+		{
+			Set(board, prefab, Engine.Prefab(UI(prefab)));
+			((GameObject)Get(board, prefab)).AddComponent<Text>();
+		}
+		Wire(board);
 
 		Set(listeners, "playercontrollerdummy", player);
 		Set(listeners, "trackgenerator", generator);

@@ -1,7 +1,8 @@
 // Stand-in for the social login SDK (FB, FBResult, Facebook.HttpMethod and the delegates). Init calls
 // back; Login logs in a local user whose id and name come from the settings FB_USER_ID and
 // FB_USER_NAME; API keeps users' scores and uploads in the JSON file the setting FB_DATA names
-// (so a leaderboard can be given as input) and answers the reads the game makes from it.
+// (so a leaderboard can be given as input) and answers the reads the game makes from it. Answers
+// arrive in the next frame, as the SDK's arrive later.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,24 +44,24 @@ public static class FB
 
 	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity, string authResponse)
 	{
-		onInitComplete();
+		Engine.Later(() => onInitComplete());
 	}
 
 	public static void Login(string scope, FacebookDelegate callback)
 	{
 		IsLoggedIn = true;
 		var me = new JsonObject { ["user_id"] = UserId, ["name"] = UserName, ["access_token"] = AccessToken };
-		callback(new FBResult(me.ToJsonString()));
+		Engine.Later(() => callback(new FBResult(me.ToJsonString())));
 	}
 
 	public static void API(string query, HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData = null)
 	{
-		callback(Answer(query.TrimStart('/'), method, formData, null));
+		Engine.Later(() => callback(Answer(query.TrimStart('/'), method, formData, null)));
 	}
 
 	public static void API(string query, HttpMethod method, FacebookDelegate callback, WWWForm form)
 	{
-		callback(Answer(query.TrimStart('/'), method, null, form));
+		Engine.Later(() => callback(Answer(query.TrimStart('/'), method, null, form)));
 	}
 
 	static JsonObject Load()

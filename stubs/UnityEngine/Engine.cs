@@ -42,6 +42,7 @@ namespace UnityEngine
 		static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
 		static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
+		static readonly List<Action> later = new List<Action>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static AsyncOperation loading;
 		static int pendingLevel = -1;
@@ -57,7 +58,7 @@ namespace UnityEngine
 		{
 			foreach (var go in objects.ToArray())
 				if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
-			objects.Clear(); live.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
+			objects.Clear(); live.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); later.Clear();
 			builders.Clear(); Errors.Clear();
 			loading = null; pendingLevel = -1; building = false; QuitRequested = false; LoadedLevel = 0;
 			Time.Reset();
@@ -212,6 +213,9 @@ namespace UnityEngine
 			}
 			else obj.destroyed = true;
 		}
+
+		/// <summary>Runs the action in the next frame, after Update: an answer that arrives later, as an SDK's does.</summary>
+		public static void Later(Action action) { later.Add(action); }
 
 		// ---- coroutines and Invoke ----
 
@@ -401,6 +405,12 @@ namespace UnityEngine
 			{
 				invokes.Remove(i);
 				if (!i.owner.destroyed) Send(i.owner, i.method);
+			}
+			foreach (var action in later.ToArray())
+			{
+				later.Remove(action);
+				try { action(); }
+				catch (Exception e) { Report(e); }
 			}
 			RunCoroutines(false);
 			foreach (var m in now) if (live.Contains(m) && m.started) Send(m, "LateUpdate");

@@ -14,11 +14,14 @@ using Xunit;
 sealed class GameRun : IDisposable
 {
 	public readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+	/// <summary>The social stand-in's users and uploads.</summary>
+	public readonly string SocialFile = Path.Combine(Path.GetTempPath(), "social-" + Guid.NewGuid() + ".json");
 
 	public GameRun(bool boot = true, string prefsFile = null, bool tutorialDone = false)
 	{
 		PrefsFile = prefsFile ?? PrefsFile;
 		Environment.SetEnvironmentVariable("UNITY_PREFS", PrefsFile);
+		Environment.SetEnvironmentVariable("FB_DATA", SocialFile);
 		PlayerPrefs.Reload();
 		Engine.Reset();
 		FB.Reset();
