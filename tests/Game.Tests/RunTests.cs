@@ -104,6 +104,18 @@ public class RunTests
 	}
 
 	[Fact]
+	public void The_multiplier_label_follows_the_score_with_coins_counted_at_the_multiplier()
+	{
+		using (var game = new GameRun(tutorialDone: true))
+			Assert.Contains("  twox: 3x\n", game.StartRun() + game.Run("wait 0.5", "show"));
+		using (var game = GameRun.Stored(p => p.coins = 2000))
+		{
+			Assert.Contains("  twox: 4x\n", game.StartRun() + game.Run("wait 0.5", "show"));
+			Assert.Equal(4, Listeners.instance.profile.player_x);
+		}
+	}
+
+	[Fact]
 	public void The_track_spawns_ahead_removes_behind_and_switches_the_next_segment_on()
 	{
 		using (var game = new GameRun(tutorialDone: true))
