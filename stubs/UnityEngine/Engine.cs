@@ -273,16 +273,7 @@ namespace UnityEngine
 			coroutines.RemoveAll(co => co.done);
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, Coroutine which)
-		{
-			coroutines.RemoveAll(co => co.owner == owner && (which == null || co == which));
-		}
-
 		internal static void Invoke(MonoBehaviour owner, string method, float time) { invokes.Add((owner, method, Time.time + time)); }
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-		}
 
 		// ---- levels ----
 

@@ -37,12 +37,6 @@ namespace UnityEngine
 		public List<AnimationClip> clips = new List<AnimationClip>();
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
-		public void AddClip(AnimationClip newClip, string newName)
-		{
-			newClip.name = newName;
-			clips.Add(newClip);
-		}
-
 		public AnimationState this[string name]
 		{
 			get
@@ -57,8 +51,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying { get { return states.Keys.Any(IsPlaying); } }
-
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
 		public bool Play(string name, PlayMode mode)
@@ -70,7 +62,6 @@ namespace UnityEngine
 			state.startedAt = Time.time;
 			return true;
 		}
-		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 		public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name, mode); }
 		public void Stop() { foreach (var s in states.Values) s.playing = false; }
@@ -111,7 +102,6 @@ namespace UnityEngine
 		}
 		public void Play() { playing = true; playStart = Time.time; }
 		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip oneShot) { }
 	}
 
 	public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
@@ -129,7 +119,6 @@ namespace UnityEngine
 
 		public void Apply() { }
 		public void ReadPixels(Rect source, int destX, int destY) { }
-		public bool LoadImage(byte[] data) { return true; }
 
 		/// <summary>A real PNG of the texture's size, all white.</summary>
 		public byte[] EncodeToPNG()
@@ -171,9 +160,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
 	}
 
@@ -209,7 +196,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 
 		/// <summary>The world box of the object's mesh, or a unit box at its position.</summary>
 		public Bounds bounds
@@ -239,17 +225,14 @@ namespace UnityEngine
 	/// <summary>Reads file:// URLs; any other address ends with an error (no network here).</summary>
 	public class WWW
 	{
-		public string url { get; private set; }
 		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
 		public float progress { get { return 1; } }
-		public string text { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { return new Texture2D(128, 128); } }
 
 		public WWW(string url)
 		{
-			this.url = url;
 			string path = url.StartsWith("file://") ? url.Substring(7) : null;
 			if (path != null && File.Exists(path)) bytes = File.ReadAllBytes(path);
 			else { bytes = new byte[0]; error = "Cannot resolve destination host"; }

@@ -146,11 +146,6 @@ namespace UnityEngine
 		{
 			return Engine.objects.FirstOrDefault(g => g.InScene && g.name == name && g.activeInHierarchy);
 		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return Engine.objects.FirstOrDefault(g => g.InScene && g.tag == tag && g.activeInHierarchy);
-		}
 	}
 
 	public class Component : Object
@@ -188,7 +183,6 @@ namespace UnityEngine
 		}
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-		public int childCount { get { return children.Count; } }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -255,7 +249,6 @@ namespace UnityEngine
 			get { return enabledFlag; }
 			set { if (enabledFlag != value) { enabledFlag = value; Engine.EnabledChanged(this); } }
 		}
-		public bool isActiveAndEnabled { get { return enabledFlag && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -267,11 +260,7 @@ namespace UnityEngine
 		{
 			return StartCoroutine((IEnumerator)Engine.FindMethod(GetType(), methodName, 0).Invoke(this, null));
 		}
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -285,6 +274,4 @@ namespace UnityEngine
 	{
 		public ContextMenu(string itemName) { }
 	}
-
-	public class HideInInspector : Attribute { }
 }

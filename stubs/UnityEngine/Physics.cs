@@ -52,11 +52,7 @@ namespace UnityEngine
 		public override Bounds bounds { get { return Box(center, Vector3.one * radius * 2); } }
 	}
 
-	public class Rigidbody : Component
-	{
-		public bool isKinematic;
-		public bool useGravity = true;
-	}
+	public class Rigidbody : Component { }
 
 	public class Collision
 	{
@@ -82,7 +78,6 @@ namespace UnityEngine
 		public float stepOffset = 0.3f;
 		public bool isGrounded { get; private set; }
 		public Vector3 velocity { get; private set; }
-		public CollisionFlags collisionFlags { get; private set; }
 
 		public override Bounds bounds { get { return Box(center, new Vector3(radius * 2, height, radius * 2)); } }
 
@@ -91,7 +86,6 @@ namespace UnityEngine
 		{
 			Vector3 before = transform.position;
 			transform.position = before + motion;
-			collisionFlags = CollisionFlags.None;
 			isGrounded = false;
 			if (motion.y <= 0)
 			{
@@ -110,13 +104,12 @@ namespace UnityEngine
 				{
 					transform.position += new Vector3(0, top - bottom, 0);
 					isGrounded = true;
-					collisionFlags = CollisionFlags.Below;
 					var hit = new ControllerColliderHit { controller = this, collider = ground, moveDirection = motion.normalized };
 					foreach (var m in Engine.Scripts(go)) Engine.Send(m, "OnControllerColliderHit", hit);
 				}
 			}
 			velocity = Time.deltaTime > 0 ? (transform.position - before) / Time.deltaTime : Vector3.zero;
-			return collisionFlags;
+			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
 		}
 	}
 

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static int frameCount { get; private set; }
 
 		internal static void Advance()
@@ -23,9 +22,8 @@ namespace UnityEngine
 			frameCount++;
 			deltaTime = step * timeScale;
 			time += deltaTime;
-			unscaledTime += step;
 		}
-		internal static void Reset() { timeScale = 1; deltaTime = 0; time = 0; unscaledTime = 0; frameCount = 0; }
+		internal static void Reset() { timeScale = 1; deltaTime = 0; time = 0; frameCount = 0; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -44,7 +42,6 @@ namespace UnityEngine
 		static Touch[] current = new Touch[0];
 
 		public static Touch[] touches { get { return current; } }
-		public static int touchCount { get { return current.Length; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 
 		/// <summary>A tap on the screen: the mouse button is down for the next frame.</summary>
@@ -131,16 +128,6 @@ namespace UnityEngine
 			Console.WriteLine(message);
 			Application.Log("" + message, LogType.Log);
 		}
-		public static void LogError(object message)
-		{
-			Console.WriteLine(message);
-			Application.Log("" + message, LogType.Error);
-		}
-		public static void LogWarning(object message)
-		{
-			Console.WriteLine(message);
-			Application.Log("" + message, LogType.Warning);
-		}
 	}
 
 	/// <summary>Kept in the JSON file the setting UNITY_PREFS names (else in memory alone).</summary>
@@ -186,13 +173,8 @@ namespace UnityEngine
 		{
 			return Prefs.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;
 		}
-		public static float GetFloat(string key, float defaultValue)
-		{
-			return Prefs.TryGetValue(key, out var v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var f) ? f : defaultValue;
-		}
 		public static void SetString(string key, string value) { Prefs[key] = value; Save(); }
 		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-		public static void SetFloat(string key, float value) { SetString(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
 		public static void DeleteAll() { Prefs.Clear(); Save(); }
 	}

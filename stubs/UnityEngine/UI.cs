@@ -11,7 +11,6 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Vector2 sizeDelta;
 	}
 }
 
@@ -44,18 +43,13 @@ namespace UnityEngine.Events
 namespace UnityEngine.EventSystems
 {
 	public class BaseEventData { }
-	public class PointerEventData : BaseEventData
-	{
-		public Vector2 position;
-		public GameObject pointerPress;
-	}
+	public class PointerEventData : BaseEventData { }
 
 	public interface IEventSystemHandler { }
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
 	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 	public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
 	public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
 	public interface IUpdateSelectedHandler : IEventSystemHandler { void OnUpdateSelected(BaseEventData eventData); }
@@ -68,17 +62,16 @@ namespace UnityEngine.EventSystems
 		/// </summary>
 		public static void Tap(GameObject target)
 		{
-			var data = new PointerEventData { pointerPress = target };
+			var data = new PointerEventData();
 			try
 			{
 				foreach (var h in target.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(data);
 				foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
 				foreach (var h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
-				foreach (var h in target.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
 				Button button = target.GetComponent<Button>();
-				if (button != null && button.interactable && button.enabled) button.onClick.Invoke();
+				if (button != null && button.enabled) button.onClick.Invoke();
 				Toggle toggle = target.GetComponent<Toggle>();
-				if (toggle != null && toggle.interactable && toggle.enabled) toggle.isOn = !toggle.isOn;
+				if (toggle != null && toggle.enabled) toggle.isOn = !toggle.isOn;
 				foreach (var h in target.GetComponents<IPointerExitHandler>()) h.OnPointerExit(data);
 			}
 			catch (Exception e)
@@ -101,7 +94,6 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 
 	public class Image : Graphic
@@ -110,24 +102,14 @@ namespace UnityEngine.UI
 		public float fillAmount = 1;
 	}
 
-	public class RawImage : Graphic
-	{
-		public Texture texture;
-	}
-
-	public class Selectable : UIBehaviour
-	{
-		public bool interactable = true;
-	}
-
-	public class Button : Selectable
+	public class Button : UIBehaviour
 	{
 		[Serializable]
 		public class ButtonClickedEvent : UnityEngine.Events.UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
 
-	public class Toggle : Selectable
+	public class Toggle : UIBehaviour
 	{
 		[Serializable]
 		public class ToggleEvent : UnityEngine.Events.UnityEvent<bool> { }
@@ -140,9 +122,8 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Slider : Selectable
+	public class Slider : UIBehaviour
 	{
-		public float minValue, maxValue = 1;
 		public float value;
 	}
 }
