@@ -284,11 +284,11 @@ namespace UnityEngine
 			return loading;
 		}
 
-		/// <summary>Clears the scene (but DontDestroyOnLoad objects), builds the level and wakes it.</summary>
+		/// <summary>Clears the scene and its prefabs (but DontDestroyOnLoad objects), builds the level and wakes it.</summary>
 		public static void Load(int level)
 		{
 			foreach (var go in objects.ToArray())
-				if (go.InScene && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
+				if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
 			LoadedLevel = level;
 			int first = objects.Count;
 			building = true;
