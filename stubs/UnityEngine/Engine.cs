@@ -132,18 +132,14 @@ namespace UnityEngine
 		internal static void Sync(GameObject go)
 		{
 			if (building || go.destroyed) return;
-			bool active = go.InScene && go.activeInHierarchy;
-			foreach (var c in go.components.ToArray())
+			foreach (var m in go.components.OfType<MonoBehaviour>().ToArray())
 			{
-				if (c is MonoBehaviour m)
+				if (!m.awoken && ShouldLive(m))
 				{
-					if (active && !m.awoken && ShouldLive(m))
-					{
-						m.awoken = true;
-						Send(m, "Awake");
-					}
-					SyncEnabled(m);
+					m.awoken = true;
+					Send(m, "Awake");
 				}
+				SyncEnabled(m);
 			}
 			foreach (var child in go.transform.children.ToArray())
 				Sync(child.go);
@@ -166,15 +162,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Activate(GameObject go) { Sync(go); }
-		internal static void Deactivate(GameObject go)
-		{
-			go.activeSelfFlag = false;
-			Sync(go);
-			go.activeSelfFlag = true;
-		}
-		internal static void Reparented(GameObject go, bool wasActive) { Sync(go); }
-		internal static void ComponentAdded(Component c) { Sync(c.go); }
 		internal static void EnabledChanged(Behaviour b)
 		{
 			if (b is MonoBehaviour m) SyncEnabled(m);

@@ -89,16 +89,8 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (activeSelfFlag == value) return;
-			if (value)
-			{
-				activeSelfFlag = true;
-				Engine.Activate(this);
-			}
-			else
-			{
-				Engine.Deactivate(this);
-				activeSelfFlag = false;
-			}
+			activeSelfFlag = value;
+			Engine.Sync(this);
 		}
 
 		public T AddComponent<T>() where T : Component, new()
@@ -113,7 +105,7 @@ namespace UnityEngine
 			}
 			T c = new T();
 			Attach(c);
-			Engine.ComponentAdded(c);
+			Engine.Sync(this);
 			return c;
 		}
 
@@ -188,7 +180,6 @@ namespace UnityEngine
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
-			bool wasActive = go.activeInHierarchy;
 			if (parentTransform != null) parentTransform.children.Remove(this);
 			parentTransform = p;
 			if (p != null) p.children.Add(this);
@@ -199,7 +190,7 @@ namespace UnityEngine
 				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
 				localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
 			}
-			Engine.Reparented(go, wasActive);
+			Engine.Sync(go);
 		}
 
 		public Quaternion rotation
