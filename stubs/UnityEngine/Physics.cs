@@ -124,16 +124,17 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			Collider[] all = Active().ToArray();
+			var bodies = all.ToDictionary(c => c, c => c.Body);
 			var now = new HashSet<(Collider, Collider)>();
 			foreach (var a in all)
 			{
-				Component body = a.Body;
+				Component body = bodies[a];
 				if (body == null) continue;
 				Bounds ab = a.bounds;
 				foreach (var b in all)
 				{
-					if (b == a || b.Body == body || (!a.isTrigger && !b.isTrigger && !(body is Rigidbody))) continue;
-					if (b.Body != null && now.Contains((b, a))) continue;
+					if (b == a || bodies[b] == body || (!a.isTrigger && !b.isTrigger && !(body is Rigidbody))) continue;
+					if (bodies[b] != null && now.Contains((b, a))) continue;
 					if (!ab.Intersects(b.bounds)) continue;
 					now.Add((a, b));
 					if (touching.Contains((a, b)) || touching.Contains((b, a))) continue;
