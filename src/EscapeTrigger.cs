@@ -23,8 +23,6 @@ public class EscapeTrigger : MonoBehaviour {
 		{
 			isspawn = true;
 			
-			Singleton<Displayer>.Instance.Display(typeof(TorlaVik.CongratulationPage));
-			
 			GamePlay gameplay = TargetsViewer.GetTagetClass(typeof(TorlaVik.GamePlay)) as GamePlay;
 			Singleton<Displayer>.Instance.Hide(gameplay);
 			Singleton<Displayer>.Instance.LastCounter++;
@@ -42,8 +40,8 @@ public class EscapeTrigger : MonoBehaviour {
 			// Map level is set to 20 on every escape, whether or not the reward was given.
 			Listeners.instance.profile.maplevel = 20;
 			Listeners.instance.profile.SavePlayerProfile ();
-
-
+			// Shown after the saves, since the page reads the saved profile.
+			Singleton<Displayer>.Instance.Display(typeof(TorlaVik.CongratulationPage));
 
 		}
 	}

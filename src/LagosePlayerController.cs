@@ -239,6 +239,7 @@ public class LagosePlayerController : MonoBehaviour
 		{
 				yield return new WaitForSeconds (0.5f);
 				playerrunmode = PLAYERMOVEMODE.DEATH;
+				gameplayui.DisplayDeath ();
 		}
 
 		void ActivatePolice ()
@@ -256,11 +257,12 @@ public class LagosePlayerController : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Restores the centre lane and base speed 20, and places the chaser 20 units behind,
-		/// running.
+		/// Restores the centre lane and base speed 20, starts fresh local points for the run, and
+		/// places the chaser 20 units behind, running.
 		/// </summary>
 		public void ResetControlMode ()
 		{
+				gameplaypoints = new GamePlayLocalPoints ();
 				ObstacleHitAmount = 0;
 				current_track_mode = PLAYERTRACKMODE.CENTER;
 				previous_track_mode=PLAYERTRACKMODE.NONE;

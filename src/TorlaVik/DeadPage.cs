@@ -70,12 +70,21 @@ namespace TorlaVik
 
 		void StartPlay()
 		{
-
+			var playercontroller = Listeners.instance.GetTagetClass(Type.GetType("LagosePlayerController")) as LagosePlayerController;
+			playercontroller.ResetPositionWithAnimation();
+			var homepage = TargetsViewer.GetTagetClass(Type.GetType("TorlaVik.Homepage")) as Homepage;
+			homepage.PlayTapOperation();
+			Hide();
 		}
 
 		void OverallCoins()
 		{
-
+			var playercontroller = Listeners.instance.GetTagetClass(Type.GetType("LagosePlayerController")) as LagosePlayerController;
+			EventSender.SendEvent(sound.soundstate, "buttonclick");
+			// The store's home button leads home, where Homepage hides this page; the next run
+			// starts from the reset position.
+			Displayer.Instance.Display(Type.GetType("TorlaVik.StorePage"));
+			playercontroller.ResetPositionWithAnimation();
 		}
 	}
 }

@@ -320,7 +320,28 @@ namespace TorlaVik
 			PlayerProfile profile = new PlayerProfile();
 			profile = profile.LoadPlayerProfile();
 			keynumber.text = profile.playerKeys.ToString();
+			DisplayDeath();
+		}
 
+		/// <summary>
+		/// A death that no revive undoes within five seconds ends the run: the box prize page when
+		/// a box was collected in this run, else the dead page, and the score is posted.
+		/// </summary>
+		public void DisplayDeath()
+		{
+			StartCoroutine(WaitAndDisplayDeath());
+		}
+
+		IEnumerator WaitAndDisplayDeath()
+		{
+			yield return new WaitForSeconds(5f);
+			if (lagosplayercontroller.PlayerMoveMode == PLAYERMOVEMODE.NONE || lagosplayercontroller.PlayerMoveMode == PLAYERMOVEMODE.DEATH)
+			{
+				Singleton<Displayer>.Instance.Display(lagosplayercontroller.IsPlayerMysteryCollected ? typeof(BoxPrizePage) : typeof(DeadPage));
+				Hide();
+				if (FB.IsLoggedIn)
+					Invite_FR.instance.SetScore();
+			}
 		}
 
 		/// <summary>

@@ -91,6 +91,14 @@ public class RunEventTests
 			game.RunTo(585, dodge: true);
 			Assert.Equal(keys + 1, new PlayerProfile().LoadPlayerProfile().playerKeys);
 			Assert.True(GameRun.Player.IsPlayerMysteryCollected);
+			game.RunUntil(() => GameRun.Player.PlayerMoveMode == PLAYERMOVEMODE.NONE);
+			Assert.StartsWith("== BoxPrizePage\n", game.Run("wait 6", "show"));
+			PlayerProfile box = GameRun.Saved;
+			game.Run("tap OpenPrice", "wait 3");
+			PlayerProfile prized = GameRun.Saved;
+			Assert.Single(new[] { prized.playerKeys - box.playerKeys == 2, prized.coins - box.coins == 500, prized.booster_amount - box.booster_amount == 1,
+				prized.skateboard - box.skateboard == 2 }, true);
+			Assert.StartsWith("== DeadPage\n", game.Run("wait 2", "show"));
 			Assert.Empty(Engine.Errors);
 		}
 	}
@@ -148,6 +156,9 @@ public class RunEventTests
 			Assert.Equal((PLAYERMOVEMODE.DEATH, PLAYMODE.DEATH), (GameRun.Player.PlayerMoveMode, GameRun.Player.playmode));
 			game.Run("wait 3");
 			Assert.True(police.GetComponent<Animation>().IsPlaying("policeattack"));
+			Assert.StartsWith("== DeadPage\n", game.Run("wait 3", "show"));
+			Assert.StartsWith("== Homepage\n", game.Run("tap Homepage", "show"));
+			Assert.Equal(5, GameRun.Player.transform.position.z, 1);
 			Assert.Empty(Engine.Errors);
 		}
 	}
@@ -174,6 +185,33 @@ public class RunEventTests
 			Assert.Equal(PURCHASE_STATE.TWICE_KEY, RunnerGame.Utils.current_buy_state);
 			Assert.Equal(PLAYERMOVEMODE.NONE, GameRun.Player.PlayerMoveMode);
 			Assert.Equal(1, new PlayerProfile().LoadPlayerProfile().playerKeys);
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	[Fact]
+	public void A_death_not_revived_ends_on_the_dead_page_whose_play_runs_again_from_zero_coins_and_add_opens_the_store()
+	{
+		using (var game = new GameRun(tutorialDone: true))
+		{
+			game.StartRun();
+			game.RunUntil(() => GameRun.Player.PlayerMoveMode == PLAYERMOVEMODE.NONE);
+			Assert.StartsWith("== GamePlay\n", game.Run("wait 4.5", "show"));
+			string dead = game.Run("wait 1.5", "show");
+			Assert.StartsWith("== DeadPage\n", dead);
+			Assert.Contains("  currentcoin: 10\n", dead);
+			Assert.Contains("  scoreText: " + GameRun.Saved.ScoreCalculation + "\n", dead);
+
+			Assert.StartsWith("== GamePlay\n", game.Run("tap DeadPage/Play", "wait 0.1", "show"));
+			Assert.InRange(GameRun.Player.transform.position.z, 5, 8);
+			game.RunTo(45);
+			Assert.Equal((20, 10), (Listeners.instance.profile.coins, GameRun.Player.gameplaypoints.localcoinamount));
+
+			game.RunUntil(() => GameRun.Player.PlayerMoveMode == PLAYERMOVEMODE.NONE);
+			Assert.Contains("== StorePage\n", game.Run("wait 6", "tap Add", "show"));
+			Assert.StartsWith("== Homepage\n", game.Run("tap StorePage/HomeBtn", "show"));
+			Assert.DoesNotContain("== DeadPage", game.Run("show"));
+			Assert.Equal(5, GameRun.Player.transform.position.z, 1);
 			Assert.Empty(Engine.Errors);
 		}
 	}
@@ -247,6 +285,7 @@ public class RunEventTests
 				game.Run("wait 0.1");
 				string shown = game.Run("show");
 				Assert.StartsWith("== CongratulationPage\n", shown);
+				Assert.Contains("  totalCoin: " + GameRun.Saved.coins + "\n", shown);
 				Assert.DoesNotContain("== GamePlay", shown);
 				Assert.InRange(new PlayerProfile().LoadPlayerProfile().coins - coins, escape == 0 ? 100000 : 0, escape == 0 ? 100010 : 10);
 				Assert.Equal(20, new PlayerProfile().LoadPlayerProfile().maplevel);

@@ -50,9 +50,9 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void Sharing_uploads_the_screenshot_and_hides_the_wait_overlay_and_the_score_post_sends_the_saved_score()
+	public void Sharing_uploads_the_screenshot_and_hides_the_wait_overlay_and_a_death_posts_the_saved_score()
 	{
-		using (var game = GameRun.Stored(p => p.playerscore = 420))
+		using (var game = new GameRun(tutorialDone: true))
 		{
 			game.Run("tap Setting", "tap Facebook", "wait 0.5", "tap okbutton");
 			game.Run("tap Share");
@@ -62,10 +62,14 @@ public class SocialTests
 			JsonNode upload = JsonNode.Parse(File.ReadAllText(game.SocialFile))["uploads"][0];
 			Assert.True((int)upload["image_bytes"] > 0);
 
-			Invite_FR.instance.SetScore();
-			game.Run("wait 0.2");
-			Assert.Equal(420, (long)JsonNode.Parse(File.ReadAllText(game.SocialFile))["users"][0]["score"]);
-			Assert.Equal(420, FbScore.instance.userscores.scores.Single().score);
+			game.Run("tap SettingPage/Homepage");
+			game.StartRun();
+			game.RunUntil(() => GameRun.Player.PlayerMoveMode == PLAYERMOVEMODE.NONE);
+			game.Run("wait 6");
+			long score = GameRun.Saved.currentScore;
+			Assert.InRange(score, 120, 130);
+			Assert.Equal(score, (long)JsonNode.Parse(File.ReadAllText(game.SocialFile))["users"][0]["score"]);
+			Assert.Equal(score, FbScore.instance.userscores.scores.Single().score);
 			Assert.Empty(Engine.Errors);
 		}
 	}
