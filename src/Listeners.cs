@@ -115,6 +115,9 @@ public class Listeners : MonoBehaviour
 
     void AssignPlayerModel(LagosePlayerController lagos)
     {
+           // The replaced runner is turned off, and a runner chosen again stays on, so only the chosen
+           // one runs.
+           playercontrollerdummy.gameObject.SetActive(playercontrollerdummy == lagos);
            playercontrollerdummy = lagos;
            // Looping backward, so removing at i skips no element, and only once per element.
            for (int i = playablleclasses.Count - 1; i >= 0; i--)
@@ -137,7 +140,8 @@ public class Listeners : MonoBehaviour
     }
 
     /// <summary>
-    /// Gadgets and animation must be on the controller's object, or lookups return null later.
+    /// Gadgets and animation must be on the controller's object, or lookups return null later; the
+    /// sphere trigger sits under it.
     /// </summary>
     void AddExtraClassses()
     {
@@ -145,6 +149,7 @@ public class Listeners : MonoBehaviour
         {
            playablleclasses.Add(GameObjectsHelper.getComponent<LagosePlayerGadgets>(playercontrollerdummy.gameObject));
            playablleclasses.Add(GameObjectsHelper.getComponent<LagosePlayerAnimation>(playercontrollerdummy.gameObject));
+           playablleclasses.Add(playercontrollerdummy.GetComponentInChildren<SphereTrigger>());
         }            
         else
         {

@@ -35,7 +35,9 @@ public class PowerupManagement : MonoBehaviour
 
 	void Start ()
 	{
-		playercontroller = Listeners.instance.GetTagetClass (typeof(LagosePlayerController)) as LagosePlayerController;
+		// Its own runner, the one it sits under: a character waiting to be chosen is not yet the
+		// current runner when this starts.
+		playercontroller = transform.parent.GetComponent<LagosePlayerController> ();
 	}
 
 	 

@@ -98,9 +98,8 @@ public static class Scenes
 
 		Set(listeners, "playercontrollerdummy", player);
 		Set(listeners, "trackgenerator", generator);
-		Set(listeners, "removingtypes", new[] { "LagosePlayerAnimation", "LagosePlayerGadgets", "LagosePlayerController" });
-		Set(listeners, "playablleclasses", new List<MonoBehaviour> { generator, sound, tutorial, camera, selection, player,
-			player.GetComponentInChildren<SphereTrigger>(), player.GetComponentInChildren<PowerupManagement>() }.Where(c => c != null).ToList());
+		Set(listeners, "removingtypes", new[] { "LagosePlayerAnimation", "LagosePlayerGadgets", "LagosePlayerController", "SphereTrigger" });
+		Set(listeners, "playablleclasses", new List<MonoBehaviour> { generator, sound, tutorial, camera, selection, player });
 	}
 
 	static T Page<T>(GameObject canvas, bool hidden = true, params (string, object)[] fields) where T : MonoBehaviour, new()

@@ -38,6 +38,24 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void A_chosen_character_runs_alone_passes_obstacles_with_the_matching_swipes_and_pulls_coins_with_its_magnet()
+	{
+		using (var game = new GameRun(tutorialDone: true))
+		{
+			game.Run("tap Me", "tap homebtn");
+			game.StartRun();
+			Assert.Equal("Character1", GameRun.Player.name);
+			Assert.Null(GameObject.Find("Player"));
+			game.RunTo(170, dodge: true);
+			int coins = Listeners.instance.profile.coins;
+			game.RunTo(200, dodge: true);
+			Assert.Equal(coins + 5, Listeners.instance.profile.coins);
+			game.RunTo(340, dodge: true);
+			Assert.Empty(Engine.Errors);
+		}
+	}
+
+	[Fact]
 	public void The_reward_page_buys_boards_boxes_and_upgrades_for_coins_and_else_the_unpaid_purchase()
 	{
 		using (var game = GameRun.Stored(p => p.coins = 2800))
