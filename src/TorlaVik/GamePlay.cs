@@ -337,6 +337,8 @@ namespace TorlaVik
 			yield return new WaitForSeconds(5f);
 			if (lagosplayercontroller.PlayerMoveMode == PLAYERMOVEMODE.NONE || lagosplayercontroller.PlayerMoveMode == PLAYERMOVEMODE.DEATH)
 			{
+				// The run is over, as after the fourth hit, so the score stops following the player.
+				lagosplayercontroller.playmode = PLAYMODE.DEATH;
 				Singleton<Displayer>.Instance.Display(lagosplayercontroller.IsPlayerMysteryCollected ? typeof(BoxPrizePage) : typeof(DeadPage));
 				Hide();
 				if (FB.IsLoggedIn)

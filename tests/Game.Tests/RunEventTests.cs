@@ -212,6 +212,9 @@ public class RunEventTests
 			Assert.StartsWith("== Homepage\n", game.Run("tap StorePage/HomeBtn", "show"));
 			Assert.DoesNotContain("== DeadPage", game.Run("show"));
 			Assert.Equal(5, GameRun.Player.transform.position.z, 1);
+			long score = GameRun.Saved.currentScore;
+			game.Run("wait 0.5", "background");
+			Assert.Equal(score, GameRun.Saved.currentScore);
 			Assert.Empty(Engine.Errors);
 		}
 	}
