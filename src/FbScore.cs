@@ -105,6 +105,11 @@ public class FbScore : MonoBehaviour {
 		/// The leaderboard slot that all of this score's callbacks write into.
 		/// </summary>
 		private int _tempindex;
+		/// <summary>
+		/// The failed requests of this score that were sent again, at most MAX_RETRIES in all.
+		/// </summary>
+		private int _retries;
+		private const int MAX_RETRIES = 3;
 	
 		private void DealWithProfilePicture(FBResult result){
 			if (result.Error != null){
@@ -114,10 +119,10 @@ public class FbScore : MonoBehaviour {
 			
 		
 			Debug.Log(result.Texture);
-			// The rect matches the 128 by 128 size requested in DoPictureQuerryAndDownload.
+			// The rect is the whole picture, which may be smaller than the 128 by 128 requested.
 			profilepic=result.Texture;
 
-				(leaderboard.lb.pics[_tempindex]).GetComponent<Image>().sprite=Sprite.Create(profilepic, new Rect(0,0,128,128), new Vector2 (0,0));
+				(leaderboard.lb.pics[_tempindex]).GetComponent<Image>().sprite=Sprite.Create(profilepic, new Rect(0,0,profilepic.width,profilepic.height), new Vector2 (0,0));
 		
 		}
 
@@ -134,7 +139,8 @@ public class FbScore : MonoBehaviour {
 
 		public void DealWithname(FBResult result){
 			if (result.Error != null){
-				FB.API("/me?fields=id,first_name", Facebook.HttpMethod.GET, DealWithname);
+				if (_retries++ < MAX_RETRIES)
+					FB.API("/me?fields=id,first_name", Facebook.HttpMethod.GET, DealWithname);
 				return;
 			}
 		
@@ -146,8 +152,9 @@ public class FbScore : MonoBehaviour {
 		{
 			if (result.Error != null)
 			{
-				// On error the same query is sent again with no retry limit.
-				FB.API("/app/scores?fields=score,user.limit(30)",Facebook.HttpMethod.GET,ScoresCallback);
+				// On error the same query is sent again, up to the retry limit.
+				if (_retries++ < MAX_RETRIES)
+					FB.API("/app/scores?fields=score,user.limit(30)",Facebook.HttpMethod.GET,ScoresCallback);
 				return;
 			}
 

@@ -21,8 +21,6 @@ public class InAppPurchase : Base
 		// Requests inventory for the same id list that is copied into showinappids above.
 		GoogleIAB.queryInventory(RunnerGame.Utils.inappids);
 
-		RunnerGame.Utils.consumeresponse += ConsumeResponseOperation;
-		GoogleIAB.purchaseSucceededEvent += PurchaseSucceededOperation;
 		// Copies the Inspector value into Utils so shared purchase code reads it.
 		RunnerGame. Utils.isFake = isFake;
 	}
@@ -41,12 +39,13 @@ public class InAppPurchase : Base
 
 	protected override void OnEnable ()
 	{
+		RunnerGame.Utils.consumeresponse += ConsumeResponseOperation;
+		GoogleIAB.purchaseSucceededEvent += PurchaseSucceededOperation;
 	}
 
 	protected override void OnDisable ()
 	{
-		// The handlers are added only in Start, so after a disable and re-enable they stay
-		// unsubscribed.
+		// The handlers are added again on the next enable.
 		RunnerGame.Utils.consumeresponse -= ConsumeResponseOperation;
 		GoogleIAB.purchaseSucceededEvent -= PurchaseSucceededOperation;
 	}

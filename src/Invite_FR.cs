@@ -38,6 +38,8 @@ public class Invite_FR : MonoBehaviour
 	private string profilename;
 	private float timer;
 	private float MAX_TIMER = 5f;
+	private int pictureretries;
+	private const int MAX_RETRIES = 3;
 
 	public System.Action<bool> nethandler = a => {
 	};
@@ -125,15 +127,15 @@ public class Invite_FR : MonoBehaviour
 	{
 		if (result.Error != null) {
 			Debug.Log ("problem with getting profile picture");
-			// Re-requests with this same callback, so a failing picture is retried until one
-			// request succeeds.
-			FB.API (Util.GetPictureURL (fu ["id"], 128, 128), HttpMethod.GET , DealWithProfilePicture);
+			// Re-requests with this same callback, at most MAX_RETRIES times.
+			if (pictureretries++ < MAX_RETRIES)
+				FB.API (Util.GetPictureURL (fu ["id"], 128, 128), HttpMethod.GET , DealWithProfilePicture);
 			return;
 		}
 		Image UserAvatar = UIFBAvatar.GetComponent<Image> ();
 
-		// The rect must lie inside the texture; the request asks for 128 by 128.
-		UserAvatar.sprite = Sprite.Create (result.Texture, new Rect (0, 0, 128, 128), new Vector2 (0, 0));
+		// The rect is the whole texture, which may be smaller than the 128 by 128 requested.
+		UserAvatar.sprite = Sprite.Create (result.Texture, new Rect (0, 0, result.Texture.width, result.Texture.height), new Vector2 (0, 0));
 	}
 
 	public void QueryScores ()
@@ -182,9 +184,7 @@ public class Invite_FR : MonoBehaviour
 		Debug.Log ("FB login worked!" + result.Text.ToString());
 
 		if (FB.IsLoggedIn) {
-			// Every backslash becomes a forward slash before parsing, which changes any escape
-			// sequence in the text.
-			string pho = result.Text.Replace ("\\", "/");
+			string pho = result.Text;
 
 
 			JSONObject request = new JSONObject (pho);
@@ -222,8 +222,8 @@ public class Invite_FR : MonoBehaviour
 
 	void LeaderboardOperation (FBResult result)
 	{
-		// An empty response sends no leaderboard event.
-		if (!string.IsNullOrEmpty (result.Text)) {
+		// An error or an empty response sends no leaderboard event.
+		if (result.Error == null && !string.IsNullOrEmpty (result.Text)) {
 			List<ChunkData> ch = new List<ChunkData> ();
 			JSONObject awe = new JSONObject (result.Text);
 			var data = awe.GetField("data");
@@ -265,10 +265,9 @@ public class Invite_FR : MonoBehaviour
 
 		FB.API ("/me/scores", HttpMethod.POST, delegate(FBResult response) {
 			Debug.Log ("Score submit result: " + response.Text);
+			// Queried once the POST has answered, so the result includes this score.
+			QueryScores ();
 		}, scoreData);
-		// Runs without waiting for the POST callback, so the result may not include this score
-		// yet.
-		QueryScores ();
 	}
 
 	void CallbackUploadImage (FBResult result)
@@ -299,9 +298,12 @@ public class Invite_FR : MonoBehaviour
 	#endregion
 	IEnumerator ShareCoroutine ()
 	{
-		Application.CaptureScreenshot (Utils.getPath ("1.png")); 
-		// The screenshot file is written later, so this waits about one frame before reading it.
-		yield return new WaitForSeconds (Time.deltaTime);
+		System.IO.File.Delete (Utils.getPath ("1.png"));
+		// On a phone the name is put under the persistent data path, where getPath reads it.
+		Application.CaptureScreenshot ("1.png"); 
+		// The screenshot file is written later, so this waits until it is there before reading it.
+		while (!System.IO.File.Exists (Utils.getPath ("1.png")))
+			yield return null;
 
 		WWW www = new WWW ("file://" + Utils.getPath ("1.png"));
 		yield return www;

@@ -18,7 +18,7 @@ public class PartySceneCamera : MonoBehaviour
 		// Resetting here makes the party sound start again each time the object is re-enabled.
 		isPlaySound = false;
 	}
-	void FixedUpdate()
+	void Update()
 	{
 		if(!isPlaySound)
 		{

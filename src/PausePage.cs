@@ -13,8 +13,7 @@ public class PausePage : MonoBehaviour
     Button resumebutton;
 
     /// <summary>
-    /// Listeners are added on every enable, so the buttons gain another handler each time the page
-    /// opens.
+    /// Listeners are cleared and added on every enable, so each button keeps one handler.
     /// </summary>
     void OnEnable()
     {
@@ -26,6 +25,8 @@ public class PausePage : MonoBehaviour
             cointext.text = GameController.instance.profile.coins.ToString();
             scoretext.text = GameController.instance.profile.playerscore.ToString();
         }
+        homebutton.onClick.RemoveAllListeners();
+        resumebutton.onClick.RemoveAllListeners();
         homebutton.onClick.AddListener(HomeOperation);
         resumebutton.onClick.AddListener(ResumeOperation);
     }

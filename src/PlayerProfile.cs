@@ -146,6 +146,7 @@ public class PlayerProfile {
                 profiledata.currentScore = int.Parse(jsonobj.GetField("Score").ToString());
                 profiledata.playerscore = profiledata.currentScore;
                 profiledata.current_character_code = int.Parse(jsonobj.GetField("Character_Code").ToString());
+                profiledata.character_code = int.Parse(jsonobj.GetField("IsMale").ToString());
                 profiledata.isfacebookLogin = bool.Parse(jsonobj.GetField("IsFacebook").ToString());
     				profiledata.magnet_progress = int.Parse(jsonobj.GetField ("MagnetProgress").ToString()); 
     				profiledata.supershoes_progress = int.Parse(jsonobj.GetField ("ShoesProgress").ToString());

@@ -125,8 +125,8 @@ public class TargetsViewer : MonoBehaviour {
 
 		foreach (ITargetViewer page in pages)
 		{
-			// Matches on arg1's runtime type, so a null arg1 throws here even when arg2 was given.
-			if (page != null && page.GetType == arg1.GetType())
+			// Matches on arg2's viewer type when given, else on arg1's runtime type.
+			if (page != null && page.GetType == typetarget)
 			{
 				tempview = page;
 				tempview.Show(arg1);

@@ -287,13 +287,9 @@ public class buttonScript : MonoBehaviour {
 		mainPage.SetActive (false);
 	}
 
-	/// <summary>
-	/// The death check dereferences playercontroller before the null check on the next line, so
-	/// that null check does not protect it.
-	/// </summary>
 	public void HoverboardButton()
 	{
-		if (GameController.instance.playercontroller.isCharacterDeath)
+		if (GameController.instance.playercontroller != null && GameController.instance.playercontroller.isCharacterDeath)
 			return;
 		// A board is spent only when the player has at least one and is not already on a
 		// hoverboard, so tapping twice costs one board.

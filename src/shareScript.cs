@@ -24,6 +24,8 @@ public class shareScript : MonoBehaviour {
 	public GameObject profilePic;
 	public Texture2D showtexture;
 	public static Dictionary<string, string> profile = null;
+	private int nameretries;
+	private const int MAX_RETRIES = 3;
 
 	void Awake(){
 		sc = this;
@@ -33,9 +35,8 @@ public class shareScript : MonoBehaviour {
 	void Start () {
 		if (RunnerGame.Utils.imageTexture != null) {
 			showtexture=RunnerGame.Utils.imageTexture;
-			// The sprite rect is a fixed 128 by 128 from the origin, so the cached texture must be
-			// at least that size.
-			profilePic.GetComponent<Image>().sprite=Sprite.Create(showtexture, new Rect(0,0,128,128), new Vector2 (0,0));
+			// The sprite rect is the whole cached texture, whatever its size.
+			profilePic.GetComponent<Image>().sprite=Sprite.Create(showtexture, new Rect(0,0,showtexture.width,showtexture.height), new Vector2 (0,0));
 		}
 	}
 
@@ -49,6 +50,7 @@ public class shareScript : MonoBehaviour {
 		print ("fb initialised");
 		if (FB.IsLoggedIn) {
 			DealWithFbmenu (true);
+			StartCoroutine (TakeScreenshot ());
 		} else {
 			print ("fb login failed");
 		}
@@ -113,9 +115,8 @@ public class shareScript : MonoBehaviour {
 	public void DealWithFbmenu(bool isLoggedin){
 		if(isLoggedin && FB.IsLoggedIn){
 
-			// fu must already hold an "id" entry; it stays null until FBAPICallbackFriends has
-			// run, and indexing it before then throws.
-			StartCoroutine(WaitAndDownload("https://graph.facebook.com/"+fu["id"]+"/picture?type=large&access_token="+FB.AccessToken));
+			// The signed-in user's own picture, named by the access token.
+			StartCoroutine(WaitAndDownload("https://graph.facebook.com/me/picture?type=large&access_token="+FB.AccessToken));
 			FB.API("/me/",Facebook.HttpMethod.GET,FBAPICallback);
 		}
 
@@ -182,7 +183,8 @@ public class shareScript : MonoBehaviour {
 			
 		}
 		
-		if(www.isDone){
+		// A failed download leaves the picture as it was.
+		if(www.isDone && string.IsNullOrEmpty(www.error)){
 			
 			Texture2D textFb2=new Texture2D(128,128,TextureFormat.ARGB32,false);
 			www.LoadImageIntoTexture(textFb2);
@@ -195,7 +197,7 @@ public class shareScript : MonoBehaviour {
 			}
 
 			showtexture=www.texture;
-			profilePic.GetComponent<Image>().sprite=Sprite.Create(showtexture, new Rect(0,0,128,128), new Vector2 (0,0));
+			profilePic.GetComponent<Image>().sprite=Sprite.Create(showtexture, new Rect(0,0,showtexture.width,showtexture.height), new Vector2 (0,0));
 			
 		}
 		yield return url;
@@ -208,8 +210,9 @@ public class shareScript : MonoBehaviour {
 	//this is the callback function of the name quarry
 	public void DealWithname(FBResult result){
 		if (result.Error != null){
-			// On error the same query is sent again with no retry limit.
-			FB.API("/me?fields=id,first_name", Facebook.HttpMethod.GET, DealWithname);
+			// On error the same query is sent again, at most MAX_RETRIES times.
+			if (nameretries++ < MAX_RETRIES)
+				FB.API("/me?fields=id,first_name", Facebook.HttpMethod.GET, DealWithname);
 			return;
 		}
 		profile = Util.DeserializeJSONProfile(result.Text);

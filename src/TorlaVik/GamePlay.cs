@@ -169,7 +169,7 @@ namespace TorlaVik
 
 		void ScoreSet(int obj)
 		{
-			coin.text = obj.ToString();
+			scoretext.text = obj.ToString();
 
 		}
 

@@ -109,10 +109,13 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(int level) { return Engine.LoadLevelAsync(level); }
 		public static void Quit() { Engine.QuitRequested = true; }
 
-		/// <summary>Writes a blank picture of the screen, as the renderer is not here.</summary>
+		/// <summary>
+		/// Writes a blank picture of the screen, as the renderer is not here; as on a phone, the name
+		/// is put under the persistent data path.
+		/// </summary>
 		public static void CaptureScreenshot(string filename)
 		{
-			File.WriteAllBytes(filename, new Texture2D(Screen.width, Screen.height).EncodeToPNG());
+			File.WriteAllBytes(persistentDataPath + "/" + filename, new Texture2D(Screen.width, Screen.height).EncodeToPNG());
 		}
 
 		internal static void Log(string message, LogType type)

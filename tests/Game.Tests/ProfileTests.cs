@@ -11,7 +11,7 @@ public class ProfileTests
 		Environment.SetEnvironmentVariable("UNITY_PREFS", null);
 		PlayerPrefs.Reload();
 		var profile = new PlayerProfile { coins = 1234, player_x = 5, playerKeys = 7, skateboard = 3, player_mystery_box = 2,
-			playerscore = 4321.7f, current_character_code = 2, isfacebookLogin = true, magnet_progress = 3, supershoes_progress = 4,
+			playerscore = 4321.7f, character_code = 4, current_character_code = 2, isfacebookLogin = true, magnet_progress = 3, supershoes_progress = 4,
 			booster_progress = 2, booster_amount = 9, characterstring = "0,2", maplevel = 3, alllevelcompleted = 1 };
 		profile.SavePlayerProfile();
 
@@ -21,7 +21,7 @@ public class ProfileTests
 		PlayerProfile loaded = new PlayerProfile().LoadPlayerProfile();
 		Assert.Equal((1234, 5f, 7, 3, 2, 2, true), (loaded.coins, loaded.player_x, loaded.playerKeys, loaded.skateboard, loaded.player_mystery_box, loaded.current_character_code, loaded.isfacebookLogin));
 		Assert.Equal((3, 4, 2, 9, "0,2", 3, 1), (loaded.magnet_progress, loaded.supershoes_progress, loaded.booster_progress, loaded.booster_amount, loaded.characterstring, loaded.maplevel, loaded.alllevelcompleted));
-		Assert.Equal(4321, loaded.currentScore);
+		Assert.Equal((4321, 4), (loaded.currentScore, loaded.character_code));
 	}
 
 	[Fact]
