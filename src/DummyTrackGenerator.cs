@@ -86,12 +86,13 @@ public class DummyTrackGenerator : MonoBehaviour
 			Destroy (gm);
 		}
 		generatedtracks.Clear ();
-		// The start track is recreated from prefab 0 at a fixed origin, and the group, timer and
-		// spawn counter are reset.
+		// The start track is recreated from prefab 0 at a fixed origin, and the group, track index,
+		// timer and spawn counter are reset.
 		GameObject gmD=(GameObject)Instantiate(trackprefabs[0],new Vector3(-3.9f,6.66f,000),Quaternion.identity);
 		startTrack=gmD;
 		generatedtracks.Add(startTrack);
 		tracklowerlimit=0;
+		currenttrackindex=0;
 		tracktimer=0;
 		trackchecker=0;
 	}
@@ -118,9 +119,9 @@ public class DummyTrackGenerator : MonoBehaviour
 
 			if(tracktimer>MAX_TRACKER)
 			{				
-                // A group only advances while five more prefabs remain past it, so the index range
-                // never runs off the prefab list.
-                if(tracklowerlimit<trackprefabs.Count-5)
+                // A group only advances while the next five prefabs lie inside the list, so the index
+                // range never runs off the prefab list.
+                if(tracklowerlimit+10<=trackprefabs.Count)
 				{					
 					tracklowerlimit+=5;
 					// The map number is one-based. For example, a lower limit of 10 gives val 2

@@ -206,7 +206,7 @@ public class GameController : Base
         // A coin more than 10 units behind the player is removed from the front of the list.
         if (air_coins.Count > 0 && air_coins[0] != null)
         {
-            if ((Player.transform.position.z - air_coins[0].transform.position.z) < -10)
+            if ((Player.transform.position.z - air_coins[0].transform.position.z) > 10)
             {
                 Destroy(air_coins[0].gameObject);
 
@@ -284,9 +284,9 @@ public class GameController : Base
             }
         }
 
-        // Only obstacles still ahead of the player count. The player must be within half a unit on
-        // x and within 4 units overall.
-        if ((closestObstacle.position.z - playercontroller.player_controller.transform.position.z) > 0f)
+        // Only obstacles still ahead of the player count, once one and its prop are known. The
+        // player must be within half a unit on x and within 4 units overall.
+        if (closestObstacle != null && closestobstacleprop != null && (closestObstacle.position.z - playercontroller.player_controller.transform.position.z) > 0f)
         {
 
             if ((Mathf.Abs(closestObstacle.position.x - playercontroller.player_controller.transform.position.x) < 0.5f) && (Vector3.Distance(closestObstacle.position , playercontroller.player_controller.transform.position) < 4f))
@@ -548,12 +548,12 @@ public class GameController : Base
                 if (obscoinpowerupscript.coindestroyscripts[i].gameObject.activeSelf == false)
                 {
                     obscoinpowerupscript.coindestroyscripts[i].DestroyBehindCoin();
-                    obscoinpowerupscript.coindestroyscripts.RemoveAt(i);
+                    obscoinpowerupscript.coindestroyscripts.RemoveAt(i--);
                 }
             }
             else
             {
-                obscoinpowerupscript.coindestroyscripts.RemoveAt(i);
+                obscoinpowerupscript.coindestroyscripts.RemoveAt(i--);
             }
         }
     }
@@ -567,12 +567,12 @@ public class GameController : Base
                 if (obscoinpowerupscript.obstacledestroyscripts[i].gameObject.activeSelf == false)
                 {
                     obscoinpowerupscript.obstacledestroyscripts[i].RemovePowerup();
-                    obscoinpowerupscript.obstacledestroyscripts.RemoveAt(i);
+                    obscoinpowerupscript.obstacledestroyscripts.RemoveAt(i--);
                 }
             }
             else
             {
-                obscoinpowerupscript.obstacledestroyscripts.RemoveAt(i);
+                obscoinpowerupscript.obstacledestroyscripts.RemoveAt(i--);
             }
         }
     }
@@ -686,7 +686,7 @@ public class GameController : Base
             {
                 if (obscoinpowerupscript.obstaclepropscripts[i] == null)
                 {
-                    obscoinpowerupscript.obstaclepropscripts.RemoveAt(i);
+                    obscoinpowerupscript.obstaclepropscripts.RemoveAt(i--);
                 }
             }
         }

@@ -107,8 +107,11 @@ public class LagosePlayerAnimation : MonoBehaviour
     {
      MyDebug.Log ("Animation State "+arg1); 
      lagosaniamation=arg1;
-        // LateUpdate then watches this one-off clip and cross-fades back to RUN when it ends.
+        // LateUpdate then watches this one-off clip and cross-fades back to RUN when it ends; a
+        // board or shoe clip still pending no longer falls back.
         isCheckFinish=true;
+        isCheckFinishHover=false;
+        isShoesAnimation=false;
         AnimationClip clip=getAnimationClip(arg1);
         // This indexes the Animation component before the null check below, so a missing component
         // fails here. A missing clip in animationdb also fails here, because getAnimationClip
@@ -143,8 +146,10 @@ public class LagosePlayerAnimation : MonoBehaviour
     private void LagosPlayWithHoverboard (LAGOSEANIMATIONS arg1, bool arg2)
     {   
         lagosaniamation=arg1;
-        // When this clip ends, LateUpdate falls back to BOARDIDLE.
+        // When this clip ends, LateUpdate falls back to BOARDIDLE, and only to it.
         isCheckFinishHover=true;
+        isCheckFinish=false;
+        isShoesAnimation=false;
         AnimationClip clip=getAnimationClip(arg1);
         playeranimation.Play(clip.name);
         currentanimationname=clip.name;                
@@ -157,9 +162,11 @@ public class LagosePlayerAnimation : MonoBehaviour
     /// <param name="arg2">If set to <c>true</c> arg2.</param>
     private void SuperShoesAnimationChecker (LAGOSEANIMATIONS arg1, bool arg2)
     {   
-        // When this clip ends, LateUpdate falls back to SHOERUN. lagosaniamation is left unchanged
-        // here.
+        // When this clip ends, LateUpdate falls back to SHOERUN, and only to it. lagosaniamation is
+        // left unchanged here.
         isShoesAnimation=true;
+        isCheckFinish=false;
+        isCheckFinishHover=false;
         AnimationClip clip=getAnimationClip(arg1);
         playeranimation.Play(clip.name);
         currentanimationname=clip.name; 
@@ -213,8 +220,8 @@ public class LagosePlayerAnimation : MonoBehaviour
     /// </summary>
     private void LateUpdate()
     {
-        // Each flag is checked independently. If more than one is set, all of them test the same
-        // currentanimationname, so the first fallback changes the clip the later checks look at.
+        // Each flag is checked independently; each clip starter sets its own and clears the other
+        // two, so only the latest clip's fallback runs.
         if(isCheckFinish)
         {
             AnimationCheckBitaFrame();

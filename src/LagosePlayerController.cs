@@ -265,7 +265,7 @@ public class LagosePlayerController : MonoBehaviour
 				gameplaypoints = new GamePlayLocalPoints ();
 				ObstacleHitAmount = 0;
 				current_track_mode = PLAYERTRACKMODE.CENTER;
-				previous_track_mode=PLAYERTRACKMODE.NONE;
+				previous_track_mode=PLAYERTRACKMODE.CENTER;
 				swipezone = SWIPEZONE.NULL;
 				direct_vec = Vector3.forward;
 				speed = 20f;

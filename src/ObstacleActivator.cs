@@ -53,8 +53,8 @@ public class ObstacleActivator : MonoBehaviour {
             SoundTrackAssign sta = GetSoundTrackAssign(transform.name);
 
             // This loops over the asset's sound names, so the asset must not list more names than
-            // there are child triggers. A missing match leaves sta null.
-            for (int i = 0; i < sta.soundnames.Count; i++)
+            // there are child triggers. A missing match leaves sta null, and nothing is assigned.
+            for (int i = 0; sta != null && i < sta.soundnames.Count; i++)
             {
                 EventSender.SendEvent<string>(soundtriggers[i].passsoudnname, sta.soundnames[i]);
             }

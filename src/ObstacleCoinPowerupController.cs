@@ -99,8 +99,8 @@ public class ObstacleCoinPowerupController : Base, ObstacleCoinManagerInterface,
         // rotating coins with respect to obstacles controller update function i.e this function
         float j = 0;
         // Each coin turns at a speed factor that climbs from 0.1 to 2.2 and then wraps, so
-        // neighbouring coins spin out of step. RemoveAt inside this loop skips the element that
-        // follows it.
+        // neighbouring coins spin out of step. After a RemoveAt the index steps back, so no coin is
+        // skipped.
         for (int i = 0; i < coins.Count; i++)
         {
             if (coins[i] != null)
@@ -117,7 +117,7 @@ public class ObstacleCoinPowerupController : Base, ObstacleCoinManagerInterface,
             }
             else
             {
-                coins.RemoveAt(i);
+                coins.RemoveAt(i--);
             }
         }
 
@@ -128,7 +128,7 @@ public class ObstacleCoinPowerupController : Base, ObstacleCoinManagerInterface,
             {
                 if (obstacles[i] == null)
                 {
-                    obstacles.RemoveAt(i);
+                    obstacles.RemoveAt(i--);
                 }
             }
             if (obstacles.Count > 0)
@@ -139,6 +139,8 @@ public class ObstacleCoinPowerupController : Base, ObstacleCoinManagerInterface,
                     // behind the player in z; at most one is destroyed per call.
                     if (((obstacles[0]).transform.position.z - GameController.instance.playercontroller.player_controller.transform.position.z) < -30)
                     {
+                        // Its script leaves obstaclepropscripts too, so the two lists stay paired.
+                        obstaclepropscripts.Remove((obstacles[0]).GetComponent<GameProp>());
                         Destroy((obstacles[0]).gameObject);
                         obstacles.RemoveAt(0);
                     }
@@ -172,7 +174,7 @@ public class ObstacleCoinPowerupController : Base, ObstacleCoinManagerInterface,
         {
             if (obstacles[i] == null)
             {
-                obstacles.RemoveAt(i);
+                obstacles.RemoveAt(i--);
             }
             else if (obstacles[i] != null)
             {
@@ -204,14 +206,15 @@ public class ObstacleCoinPowerupController : Base, ObstacleCoinManagerInterface,
             {
                 SoundScript.instance.PlayPowerUpCollisionSound();
                 powerups.RemoveAt(i);
-                // powerupprops is removed at the same index as powerups. A null entry removed only
-                // from powerups breaks that pairing.
+                // powerupprops is removed at the same index as powerups, for a null entry too, so
+                // the two stay paired.
                 powerupprops.RemoveAt(i);
                 Destroy(prop.gameObject);
             }
             else if(powerups[i] == null)
             {
-                powerups.RemoveAt(i);
+                powerupprops.RemoveAt(i);
+                powerups.RemoveAt(i--);
                 
             }
         }

@@ -43,9 +43,8 @@ public class PlayerAnimationController
         police = _police;
         policeanimation = _policeanimations;
         policeAnimationTransform = _police.transform.GetComponent<Animation>();
-        // This loops over the player's animations, not the police ones, so the police clip speeds
-        // are left unchanged.
-        foreach (AnimationState state in animationtransform)
+        // Sets the police clip speeds.
+        foreach (AnimationState state in policeAnimationTransform)
         {
             state.speed = 1.2f;
             if (state.clip.name.Contains("Slide"))
@@ -240,8 +239,7 @@ public class PlayerAnimationController
     }
     public void StopAllAnimation()
     {
-        // This stops only the run clip; any other clip keeps playing.
-        animationtransform.Stop(playeranimation.run.name);
+        animationtransform.Stop();
     }
 
 }

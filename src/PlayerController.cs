@@ -354,7 +354,7 @@ public class PlayerController : PlayerBehaviour
 				GameController.instance.jetpackeffect.SetActive (false);
 	    	Run();
 			if (jetpack.activeSelf)
-			jetpack.SetActive (true);
+			jetpack.SetActive (false);
 			
 			if(skate.activeSelf)
 			skate.SetActive(false);
@@ -378,7 +378,7 @@ public class PlayerController : PlayerBehaviour
 
             Run();
 			if (jetpack.activeSelf)
-			jetpack.SetActive (true);
+			jetpack.SetActive (false);
 			
 			if(skate.activeSelf)
 			skate.SetActive(false);

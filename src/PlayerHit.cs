@@ -64,6 +64,8 @@ public class PlayerHit : Base
 				    GameController.instance.playercontroller.isCharacterDeath = true;
 		    }
 	    }
+	    // Read before the collider is turned off below, as a disabled collider has empty bounds.
+	    Bounds BounceBoxbounds = prop.collider.bounds;
 	    // Above y -1.5, every non-road prop touched has its collider turned off, so it cannot
 	    // register a second hit.
 	    if ((transform.position.y > -1.5f) && !prop.gameObject.name.Contains ("road") && !prop.gameObject.name.Contains ("Road")) {
@@ -88,7 +90,6 @@ public class PlayerHit : Base
 	    // overlap.
 	    if (prop.transform.name.Contains ("Bus1") || prop.transform.name.Contains ("Bus2") || prop.transform.name.Contains ("OilTruck1") || prop.transform.name.Contains ("OilTruck2") || prop.transform.name.Contains ("Truck1") || prop.transform.name.Contains ("Opentruck") || prop.transform.name.Contains ("Truck2") || prop.transform.name.Contains ("wall")) {
 		    ishit = true;
-		    Bounds BounceBoxbounds = prop.collider.bounds;
 		    if (prop.transform.name.Contains ("Opentruck") && prop.gameObject.GetComponent<GameProp> () != null) {
 			    GameProp prop1 = prop.gameObject.GetComponent<GameProp> ();
 		    }
@@ -96,6 +97,7 @@ public class PlayerHit : Base
 		    // Only a contact below the prop's top minus 0.5 counts as a side hit; landing on top
 		    // does nothing here.
 		    if (transform.position.y < (prop.transform.position.y + BounceBoxbounds.extents.y - 0.5f)) {
+			    playerbounds = GetComponent<Collider> ().bounds;
 			    sign_righ_left = playerbounds.center.x + playerbounds.extents.x - (BounceBoxbounds.center.x + BounceBoxbounds.extents.x);
 			    lasttrackmode = GameController.instance.playercontroller.previous_track_mode;
 

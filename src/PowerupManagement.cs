@@ -82,8 +82,8 @@ public class PowerupManagement : MonoBehaviour
 	/// <param name="endposition">Endposition.</param>
 	protected void MoveUpdate (Transform tr, Vector3 startposition, Vector3 endposition)
 	{
-		// t is shared by every coin in the list, so all magnet coins travel on the same timeline.
-		t += Time.deltaTime;
+		// t is shared by every coin in the list and advances once a step in FixedUpdate, so all
+		// magnet coins travel on the same timeline.
 		float tt = t / duration;
 		// Lerping from the coin's current position each frame makes it close in on the player
 		// rather than follow a straight line.
@@ -111,6 +111,7 @@ public class PowerupManagement : MonoBehaviour
 		}
 		if (playercontroller.PlayerMoveMode == PLAYERMOVEMODE.MAGNET) {
 			if (dt < 1f) dt += Time.deltaTime;
+			t += Time.deltaTime;
 			foreach (GameObject go in coins) {
 				if (go != null) {
  
@@ -176,7 +177,7 @@ public class PowerupManagement : MonoBehaviour
 			}
 			for (int i = 0; i < air_coins.Count; i++) {
 				if (air_coins [i] == null) {
-					air_coins.RemoveAt (i);
+					air_coins.RemoveAt (i--);
 				}
 			}
 			// Every draw_coin_time seconds a new x is chosen for the trail.

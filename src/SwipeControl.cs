@@ -58,8 +58,8 @@ public class SwipeControl : MonoBehaviour {
 			{
 				Vector2 movement = pos - StartPos;
 
-				//We check if the finger has moved, which completes the swipe.
-				if(t.phase == TouchPhase.Moved)
+				//We check if the finger has moved by more than minMovement, which completes the swipe.
+				if(t.phase == TouchPhase.Moved && movement.magnitude > minMovement)
 				{
 
 					_event = movement;

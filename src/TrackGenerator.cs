@@ -21,11 +21,11 @@ public class TrackGenerator{
 		if (player!=null && GameController.instance.playercontroller!=null)
 		{
 			this.tracktimer += Time.deltaTime;
-			// Every MAX_TRACKER seconds the window moves five tracks up, but only while five more
-			// remain beyond it.
+			// Every MAX_TRACKER seconds the window moves five tracks up, but only while the next
+			// five lie inside the list.
 			if (this.tracktimer > this.MAX_TRACKER)
 			{
-				if (this.tracklowerlimit < this._tracks.Count - 5)
+				if (this.tracklowerlimit + 10 <= this._tracks.Count)
 				{
 					this.tracklowerlimit += 5;
 				}

@@ -575,8 +575,8 @@ namespace RunnerGame
 
 		public static void TakeSnapShot()
 		{
-			string filepathname = getPath ("1.png");
-			Application.CaptureScreenshot (filepathname);
+			// On a phone the name is put under the persistent data path, so it is found at getPath ("1.png").
+			Application.CaptureScreenshot ("1.png");
 		}
 		public static string getPath(string _filename)
 		{
@@ -619,8 +619,8 @@ namespace RunnerGame
 
 			foreach (Transform t in trs)
 			{
-				if (t.gameObject.GetComponent<Material> () != null)
-					materials.Add (t.gameObject.GetComponent<Material> ());
+				if (t.gameObject.GetComponent<Renderer> () != null)
+					materials.Add (t.gameObject.GetComponent<Renderer> ().material);
 			}
 
 			return materials;

@@ -116,9 +116,11 @@ public class RunEventTests
 		{
 			Assert.Contains("  hoverboard: 2\n", game.StartRun() + game.Run("show"));
 			game.RunTo(60);
-			Assert.Contains("  hoverboard: 1\n", game.Run("tap hoverboardbutton", "show"));
+			Assert.Contains("  hoverboard: 1\n", game.Run("swipe left", "tap hoverboardbutton", "show"));
 			Assert.Equal(PLAYERMOVEMODE.HOVERBOARD, GameRun.Player.PlayerMoveMode);
 			Assert.True(GameRun.Player.transform.Find("hoverboard").gameObject.activeSelf);
+			game.Run("swipe right", "wait 1");
+			Assert.Equal(LAGOSEANIMATIONS.BOARDIDLE, GameRun.Player.GetComponent<LagosePlayerAnimation>().GetLagoseAnimationMode);
 			game.RunTo(135);
 			Assert.Equal(PLAYERMOVEMODE.RUN, GameRun.Player.PlayerMoveMode);
 			Assert.False(GameRun.Player.transform.Find("hoverboard").gameObject.activeSelf);

@@ -31,11 +31,14 @@ public class RunTests
 			game.StartRun();
 			var animation = GameRun.Player.GetComponent<LagosePlayerAnimation>();
 			var chaser = GameRun.Player.GetComponent<PoliceCharacterAnimation>();
+			Assert.Contains("lane CENTER", game.Run("swipe left", "swipe right", "wait 0.5", "show"));
 			game.Run("swipe left");
 			Assert.True(chaser.policeanimation.IsPlaying("policeleft"));
 			Assert.Contains("lane LEFT", game.Run("wait 0.5", "show"));
 			Assert.Contains("lane RIGHT", game.Run("swipe right", "wait 0.5", "swipe right", "wait 0.5", "show"));
 			Assert.Contains("lane RIGHT", game.Run("swipe right", "wait 0.5", "show"));
+			Input.Swipe(new Vector2(-0.005f, 0));
+			Assert.Contains("lane RIGHT", game.Run("wait 0.5", "show"));
 			game.Run("swipe up", "wait 0.3");
 			Assert.Equal(LAGOSEANIMATIONS.JUMP, animation.GetLagoseAnimationMode);
 			Assert.InRange(GameRun.Player.transform.position.y, 9, 13);
