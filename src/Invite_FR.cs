@@ -298,14 +298,15 @@ public class Invite_FR : MonoBehaviour
 	#endregion
 	IEnumerator ShareCoroutine ()
 	{
-		System.IO.File.Delete (Utils.getPath ("1.png"));
+		string path = Utils.getPath ("1.png");
+		System.IO.File.Delete (path);
 		// On a phone the name is put under the persistent data path, where getPath reads it.
 		Application.CaptureScreenshot ("1.png"); 
 		// The screenshot file is written later, so this waits until it is there before reading it.
-		while (!System.IO.File.Exists (Utils.getPath ("1.png")))
+		while (!System.IO.File.Exists (path))
 			yield return null;
 
-		WWW www = new WWW ("file://" + Utils.getPath ("1.png"));
+		WWW www = new WWW ("file://" + path);
 		yield return www;
 		byte[] screenshot = www.bytes;
 		WWWForm wwwForm = new WWWForm ();
