@@ -69,5 +69,6 @@ public static class Util {
 		}
 		progress(1f);
 		done(www);
+		www.Dispose();
 	}
 }

@@ -200,6 +200,7 @@ public class shareScript : MonoBehaviour {
 			profilePic.GetComponent<Image>().sprite=Sprite.Create(showtexture, new Rect(0,0,showtexture.width,showtexture.height), new Vector2 (0,0));
 			
 		}
+		www.Dispose();
 		yield return url;
 		
 	}
@@ -223,7 +224,7 @@ public class shareScript : MonoBehaviour {
 
 	public void APICallback(FBResult result){
 		if (result.Error != null) {
-			print("hello");
+			print("there is problem in uploading the photo: " + result.Error);
 		}
 	}
 

@@ -239,5 +239,6 @@ namespace UnityEngine
 		}
 
 		public void LoadImageIntoTexture(Texture2D tex) { }
+		public void Dispose() { }
 	}
 }
