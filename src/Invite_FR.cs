@@ -13,7 +13,7 @@ public class Invite_FR : MonoBehaviour
 	/// <summary>
 	/// The same permission set is requested by both login paths.
 	/// </summary>
-	private const string permss = "email,publish_actions,public_profile,user_friends,user_likes";
+	private const string permissions = "email,publish_actions,public_profile,user_friends,user_likes";
 
 	public GameObject scoreObject;
 
@@ -88,7 +88,7 @@ public class Invite_FR : MonoBehaviour
 
 	private void CallFBSignUp ()
 	{
-		FB.Login (permss, LoginCallbackSignUp);
+		FB.Login (permissions, LoginCallbackSignUp);
 	}
 
 	void LoginCallbackSignUp (FBResult result)
@@ -156,7 +156,7 @@ public class Invite_FR : MonoBehaviour
 	public void FBlogin ()
 	{
 		if (isSocketInternet) {
-			FB.Login (permss, ProfilePhotoCallback);
+			FB.Login (permissions, ProfilePhotoCallback);
 
 		} else {
 			coinScript.instance.internetPanel.SetActive (true);
@@ -167,9 +167,8 @@ public class Invite_FR : MonoBehaviour
 	{
 		StartCoroutine (Util.DownloadImage (Util.getImageUrl (userid), progress => {
 								  
-		},avd=>{
+		},www=>{
 			
-			WWW www = avd;
 			profilepic= www.texture;
 			profilesprite = Sprite.Create (profilepic, new Rect (0,0,profilepic.width,profilepic.height), Vector2.zero,128F);
 			GamePlay gp =  (GamePlay)TargetsViewer.GetTagetClass(typeof(GamePlay));
@@ -184,10 +183,7 @@ public class Invite_FR : MonoBehaviour
 		Debug.Log ("FB login worked!" + result.Text.ToString());
 
 		if (FB.IsLoggedIn) {
-			string pho = result.Text;
-
-
-			JSONObject request = new JSONObject (pho);
+			JSONObject request = new JSONObject (result.Text);
 
 
 
@@ -225,8 +221,8 @@ public class Invite_FR : MonoBehaviour
 		// An error or an empty response sends no leaderboard event.
 		if (result.Error == null && !string.IsNullOrEmpty (result.Text)) {
 			List<ChunkData> ch = new List<ChunkData> ();
-			JSONObject awe = new JSONObject (result.Text);
-			var data = awe.GetField("data");
+			JSONObject json = new JSONObject (result.Text);
+			var data = json.GetField("data");
 			for (int i = 0; i < data.Count; i++) {
 				// ToString keeps the JSON number's text form, so 1200 gives "1200".
 				string score = data[i].GetField ("score").ToString ();

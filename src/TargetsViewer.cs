@@ -19,11 +19,11 @@ public class TargetsViewer : MonoBehaviour {
 		// throws.
 		foreach (var item in pages)
 		{
-			var getiitem = item as ITargetViewer;
-			if(getiitem.IsHideObject)
-				getiitem.Hide();
+			var viewer = item as ITargetViewer;
+			if(viewer.IsHideObject)
+				viewer.Hide();
 			else
-			getiitem.Show(getiitem);
+			viewer.Show(viewer);
 		}
 		Singleton<Displayer>.Instance.showtarget += ShowTarget;
 		Singleton<Displayer>.Instance.hidetarget += HideTarget;

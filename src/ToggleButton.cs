@@ -35,7 +35,7 @@ public class ToggleButton : MonoBehaviour,IEventSystemHandler, ISelectHandler, I
 	public void OnPointerDown (PointerEventData eventData)
 	{
 
-		LagoseSound tag = Listeners.instance.GetTagetClass (Type.GetType ("LagoseSound")) as LagoseSound;
+		LagoseSound sound = Listeners.instance.GetTagetClass (Type.GetType ("LagoseSound")) as LagoseSound;
 		MyDebug.Log ("Sound Object Name " + transform.name);
 
 		if (!tog.isOn) {
@@ -44,11 +44,11 @@ public class ToggleButton : MonoBehaviour,IEventSystemHandler, ISelectHandler, I
 			// nothing.
 			if(gameObject.name.Contains("Music")) {
 			
-				EventSender.SendEvent<bool> (tag.musiconoff, false);
+				EventSender.SendEvent<bool> (sound.musiconoff, false);
 
 			} else if (gameObject.name.Contains("Sound")) {
 			
-			  EventSender.SendEvent<bool> (tag.sfxonoff, false);
+			  EventSender.SendEvent<bool> (sound.sfxonoff, false);
 			
 			}
             			
@@ -57,11 +57,11 @@ public class ToggleButton : MonoBehaviour,IEventSystemHandler, ISelectHandler, I
 			
 			if(gameObject.name.Contains("Music")) {
 				
-				EventSender.SendEvent<bool> (tag.musiconoff, true);
+				EventSender.SendEvent<bool> (sound.musiconoff, true);
 				
 			} else if (gameObject.name.Contains("Sound")) {
 				
-				EventSender.SendEvent<bool> (tag.sfxonoff, true);
+				EventSender.SendEvent<bool> (sound.sfxonoff, true);
 				
 			}
 

@@ -118,8 +118,7 @@ namespace TorlaVik
 			// Each new run starts from the first track.
 			trackgenerator.currenttrackindex =0;
 			Listeners.instance.Play();
-			var gameplaypage = Type.GetType("TorlaVik.GamePlay");
-			Displayer.Instance.Display(gameplaypage);
+			Displayer.Instance.Display(Type.GetType("TorlaVik.GamePlay"));
             var playerAnim = Listeners.instance.GetTagetClass(Type.GetType("LagosePlayerAnimation")) as LagosePlayerAnimation;
 			EventSender.SendEvent(playerAnim.lagosaniimationmode,LAGOSEANIMATIONS.RUN);
             var playerscriptobj = Listeners.instance.GetTagetClass(Type.GetType("LagosePlayerController"))as LagosePlayerController;
@@ -130,8 +129,8 @@ namespace TorlaVik
 			Hide();
 			// The tutorial appears until that key holds a nonzero value; a missing key counts as
 			// 0.
-			int admissionfree = PlayerPrefs.GetInt("TutorialCompleted",0);
-			if(admissionfree == 0)
+			int tutorialcompleted = PlayerPrefs.GetInt("TutorialCompleted",0);
+			if(tutorialcompleted == 0)
 			{
 				Displayer.Instance.Display(Type.GetType("TorlaVik.TutorialPage"));
 				// Makes the player move straight forward while the tutorial is open.

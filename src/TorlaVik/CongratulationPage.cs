@@ -28,8 +28,7 @@ namespace TorlaVik
 		}
 		void HomeOperation()
 		{
-			var display = Displayer.Instance;
-			display.Display(Type.GetType("TorlaVik.Homepage"));
+			Displayer.Instance.Display(Type.GetType("TorlaVik.Homepage"));
 			Hide();
 			patakaobject.gameObject.SetActive(false);
 			EventSender.SendEvent(Listeners.instance.currentPlayerScript.playermodeaction,PLAYERMOVEMODE.NONE);

@@ -53,7 +53,7 @@ namespace TorlaVik
 			playercontroller.ResetPositionWithAnimation();
 			Hide();
 		}
-		protected override void Show(DeadPage db)
+		protected override void Show(DeadPage page)
 		{
 			PlayerProfile prf = new PlayerProfile();
 			prf = prf.LoadPlayerProfile();

@@ -221,8 +221,8 @@ namespace TorlaVik
 			keynumber.text = profile.playerKeys.ToString();
 			// While the tutorial is unfinished, the hoverboard button is shown so the tutorial can
 			// use it.
-			int tutorialinategerlbl = PlayerPrefs.GetInt("TutorialCompleted", 0);
-			if (tutorialinategerlbl == 0)
+			int tutorialcompleted = PlayerPrefs.GetInt("TutorialCompleted", 0);
+			if (tutorialcompleted == 0)
 			{
 				hoverboardbutton.gameObject.SetActive(true);
 			}

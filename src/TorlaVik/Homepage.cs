@@ -130,8 +130,7 @@ namespace TorlaVik
 			DummyTrackGenerator dummygenerator = Listeners.instance.GetTagetClass(typeof(DummyTrackGenerator)) as DummyTrackGenerator;
 			dummygenerator.currenttrackindex = 0;
 			Listeners.instance.Play();
-			Type type = typeof(GamePlay);
-			Singleton<Displayer>.Instance.Display(type);
+			Singleton<Displayer>.Instance.Display(typeof(GamePlay));
 			LagosePlayerAnimation animation = Listeners.instance.GetTagetClass(typeof(LagosePlayerAnimation)) as LagosePlayerAnimation;
 			EventSender.SendEvent(animation.lagosaniimationmode, LAGOSEANIMATIONS.RUN);
 			LagosePlayerController controller = Listeners.instance.GetTagetClass(typeof(LagosePlayerController)) as LagosePlayerController;
@@ -142,8 +141,8 @@ namespace TorlaVik
 
 			Hide();
 
-			int tutorialinategerlbl = PlayerPrefs.GetInt("TutorialCompleted", 0);
-			if (tutorialinategerlbl == 0)
+			int tutorialcompleted = PlayerPrefs.GetInt("TutorialCompleted", 0);
+			if (tutorialcompleted == 0)
 			{
 				Singleton<Displayer>.Instance.Display(typeof(TutorialPage));
 				EventSender.SendEvent(controller.playerdirectvectentry, new Vector3(0, 0, 1));

@@ -44,10 +44,8 @@ namespace TorlaVik
 		{
 			homebutton.onClick.AddListener(HomeButtonOperation);
 			this.levelactivate += ShowLevel;
-			int index = 0;
 			for (int cnt = 0; cnt < levels.Count; cnt++)
 			{
-				index = cnt;
 				Debug.Log(levels[cnt].name);
 				levels[cnt].onClick.AddListener(ButtonOperation);
 				pointerclicks.Add(levels[cnt].gameObject.GetComponent<PointerClicked>());
