@@ -21,22 +21,22 @@ public class BridgeTrigger : MonoBehaviour {
 			// forces the run animation and halves speed from 20 to 10.
 			if (charactermovemode == PLAYERMOVEMODE.BRIDGE) {
 
-				LagosePlayerGadgets off = Listeners.instance.GetTagetClass (typeof(LagosePlayerGadgets)) as LagosePlayerGadgets;
-				EventSender.SendEvent (off.lagosegadget, LAGOSEGADGET.NONE);
-				EventSender.SendEvent (off.offcameragadget, true);
-				TorlaVik.GamePlay gmpll = TargetsViewer.GetTagetClass (typeof(TorlaVik.GamePlay)) as TorlaVik.GamePlay;
-				EventSender.SendEvent (gmpll.powerupimageonoff, false);
+				LagosePlayerGadgets gadgets = Listeners.instance.GetTagetClass (typeof(LagosePlayerGadgets)) as LagosePlayerGadgets;
+				EventSender.SendEvent (gadgets.lagosegadget, LAGOSEGADGET.NONE);
+				EventSender.SendEvent (gadgets.offcameragadget, true);
+				TorlaVik.GamePlay gameplay = TargetsViewer.GetTagetClass (typeof(TorlaVik.GamePlay)) as TorlaVik.GamePlay;
+				EventSender.SendEvent (gameplay.powerupimageonoff, false);
 
-				LagosePlayerAnimation lagosaniamction = Listeners.instance.GetTagetClass (typeof(LagosePlayerAnimation)) as LagosePlayerAnimation;
-				EventSender.SendEvent (lagosaniamction.lagosaniimationmode, LAGOSEANIMATIONS.RUN);
+				LagosePlayerAnimation animation = Listeners.instance.GetTagetClass (typeof(LagosePlayerAnimation)) as LagosePlayerAnimation;
+				EventSender.SendEvent (animation.lagosaniimationmode, LAGOSEANIMATIONS.RUN);
 				Listeners.instance.currentPlayerScript.setPlayerSpeed (10);
 						 
 			}
 			// Normal mode restores speed 20 and clears the gadget.
 			if (charactermovemode == PLAYERMOVEMODE.RUN) {
 				Listeners.instance.currentPlayerScript.setPlayerSpeed (20);
-				LagosePlayerGadgets off = Listeners.instance.GetTagetClass (typeof(LagosePlayerGadgets)) as LagosePlayerGadgets;
-				EventSender.SendEvent (off.lagosegadget, LAGOSEGADGET.NONE);
+				LagosePlayerGadgets gadgets = Listeners.instance.GetTagetClass (typeof(LagosePlayerGadgets)) as LagosePlayerGadgets;
+				EventSender.SendEvent (gadgets.lagosegadget, LAGOSEGADGET.NONE);
 			}
 		}
 	}

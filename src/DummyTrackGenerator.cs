@@ -88,8 +88,7 @@ public class DummyTrackGenerator : MonoBehaviour
 		generatedtracks.Clear ();
 		// The start track is recreated from prefab 0 at a fixed origin, and the group, track index,
 		// timer and spawn counter are reset.
-		GameObject gmD=(GameObject)Instantiate(trackprefabs[0],new Vector3(-3.9f,6.66f,000),Quaternion.identity);
-		startTrack=gmD;
+		startTrack=(GameObject)Instantiate(trackprefabs[0],new Vector3(-3.9f,6.66f,000),Quaternion.identity);
 		generatedtracks.Add(startTrack);
 		tracklowerlimit=0;
 		currenttrackindex=0;

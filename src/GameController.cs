@@ -697,7 +697,7 @@ public class GameController : Base
     {
         // The score comes from frame count, not distance travelled: 100 frames gives ceil(55.0) =
         // 55. The frame counter also advances on each call.
-        profile.playerscore = Mathf.Ceil(0.55f * (float)playercontroller.framecount++);
+        profile.playerscore = Mathf.Ceil(0.55f * playercontroller.framecount++);
     }
 
     void DisplayUIDataOperation()

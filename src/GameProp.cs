@@ -102,9 +102,9 @@ public class GameProp : Base, IDisposable
 
         if (transform.name.Contains("Bus1"))
         {
-            Transform chilflook = transform.GetChild(0).transform;
+            Transform child = transform.GetChild(0);
 
-            chilflook.transform.localScale = new Vector3(0.95f, chilflook.localScale.y, chilflook.localScale.z);
+            child.localScale = new Vector3(0.95f, child.localScale.y, child.localScale.z);
         }
                 
         // An "Opentruck" with two or fewer children is swapped for the shared prefab at the same

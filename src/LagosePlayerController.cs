@@ -88,7 +88,7 @@ public class LagosePlayerController : MonoBehaviour
 		[SerializeField]PoliceCharacterAnimation policecharacteranimation;
 		[SerializeField]int ObstacleHitAmount;
 		float policeclosestDistance = -10f;
-		float policeattackdistabce = -5f;
+		float policeattackdistance = -5f;
 		float temppolicedistance;
 		public float xshiftspeed = 0.5f;
 		bool isOneFrame;
@@ -504,7 +504,7 @@ public class LagosePlayerController : MonoBehaviour
 										playmode = PLAYMODE.DEATH;
 										// On death the target moves to -5, closer than the normal
 										// chase distance, so the chaser reaches the player.
-										temppolicedistance = policeattackdistabce;
+										temppolicedistance = policeattackdistance;
 								}
 
 						break;
@@ -796,9 +796,6 @@ public class LagosePlayerController : MonoBehaviour
 						moveDirection = new Vector3 (0, 1f, 0);
 						moveDirection = playercontroller.transform.TransformDirection (moveDirection);
 						moveDirection *= speed;
-
-						float increment_z = playercontroller.transform.position.z;
-						increment_z += 1;
 
 						heighty += 0.5f;
 						float height_z = playercontroller.transform.position.z;

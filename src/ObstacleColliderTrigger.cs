@@ -11,7 +11,7 @@ public class ObstacleColliderTrigger : MonoBehaviour
     OBSTACLECOLLISIONMODE obsmode;
     bool isSpawn;
 
-    LagosePlayerController lagconc;
+    LagosePlayerController lagoscontroller;
     LagosePlayerGadgets lagosegadget;
 
     void Start()
@@ -37,7 +37,7 @@ public class ObstacleColliderTrigger : MonoBehaviour
     {
         if (cold.transform.tag == "Player")
         {
-            lagconc = Listeners.instance.GetTagetClass(Type.GetType("LagosePlayerController")) as LagosePlayerController;
+            lagoscontroller = Listeners.instance.GetTagetClass(Type.GetType("LagosePlayerController")) as LagosePlayerController;
             lagosegadget = Listeners.instance.GetTagetClass(Type.GetType("LagosePlayerGadgets")) as LagosePlayerGadgets;
 
             // A hoverboard absorbs one hit: it ends the power-up and returns the player to
@@ -59,7 +59,7 @@ public class ObstacleColliderTrigger : MonoBehaviour
                 TorlaVik.GamePlay gameplayobj = TargetsViewer.GetTagetClass(Type.GetType("TorlaVik.GamePlay")) as TorlaVik.GamePlay;
                 EventSender.SendEvent(gameplayobj.powerupimageonoff, false);
             }
-            else if (lagconc.PlayerMoveMode == PLAYERMOVEMODE.AIRTOGROUND)
+            else if (lagoscontroller.PlayerMoveMode == PLAYERMOVEMODE.AIRTOGROUND)
             {
                 //airtoground mode gives invincibility;
                 if (transform.parent.GetComponent<Collider>() != null)
@@ -72,7 +72,7 @@ public class ObstacleColliderTrigger : MonoBehaviour
                 }
                 EventSender.SendEvent(lagosegadget.lagosegadget, LAGOSEGADGET.NONE);
             }
-            else if (lagconc.PlayerMoveMode == PLAYERMOVEMODE.KEYMODE)
+            else if (lagoscontroller.PlayerMoveMode == PLAYERMOVEMODE.KEYMODE)
             {
                 if (transform.parent.GetComponent<Collider>() != null)
                 {
@@ -102,7 +102,7 @@ public class ObstacleColliderTrigger : MonoBehaviour
                 if (!isSpawn)
                 {
                     // Fly and hoverboard move modes also pass through without a penalty.
-                    if (lagconc.PlayerMoveMode != PLAYERMOVEMODE.FLY && lagconc.PlayerMoveMode != PLAYERMOVEMODE.HOVERBOARD)
+                    if (lagoscontroller.PlayerMoveMode != PLAYERMOVEMODE.FLY && lagoscontroller.PlayerMoveMode != PLAYERMOVEMODE.HOVERBOARD)
                     {
                         // Saved before the hit is sent, so the coins from this run are kept on
                         // disk.
@@ -122,17 +122,17 @@ public class ObstacleColliderTrigger : MonoBehaviour
                         EventSender.SendEvent<string>(sound.soundstate, "button");
                         if (obsmode == OBSTACLECOLLISIONMODE.DEATH)
                         {
-                            EventSender.SendEvent(lagconc.playermodeaction, PLAYERMOVEMODE.NONE);
+                            EventSender.SendEvent(lagoscontroller.playermodeaction, PLAYERMOVEMODE.NONE);
                             MyDebug.Log("DEATH MODE " + obsmode);
                             // Reloads the saved profile, dropping unsaved in-memory changes after
                             // the save above.
                             Listeners.instance.profile = Listeners.instance.profile.LoadPlayerProfile();
-                            lagconc = Listeners.instance.GetTagetClass(Type.GetType("LagosePlayerController")) as LagosePlayerController;
+                            lagoscontroller = Listeners.instance.GetTagetClass(Type.GetType("LagosePlayerController")) as LagosePlayerController;
                             TorlaVik.GamePlay obj = TargetsViewer.GetTagetClass(Type.GetType("TorlaVik.GamePlay")) as TorlaVik.GamePlay;
                             // This obstacle is passed to the revive button so it can be handled on
                             // revive.
                             EventSender.SendEvent<GameObject>(obj.keyrevivebuttonaction, this.gameObject);
-                            EventSender.SendEvent(lagconc.playermodeaction, PLAYERMOVEMODE.NONE);
+                            EventSender.SendEvent(lagoscontroller.playermodeaction, PLAYERMOVEMODE.NONE);
                         }
                     }
                 }

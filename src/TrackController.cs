@@ -51,10 +51,10 @@ public class TrackController : Base, IDisposable{
 		// Tracks whose parent name contains an entry of fixplatforms use avoid-vehicle mode, which
 		// halves the obstacle amount and makes Start compute render bounds.
 		isAvoidVehicles = IsTrackExist (transform.parent.name);
-		int check = PlayerPrefs.GetInt ("TutorialCompleted", 0);
+		int tutorialcompleted = PlayerPrefs.GetInt ("TutorialCompleted", 0);
 		// The tutorial child is only shown while TutorialCompleted is 0, so a finished player
 		// never sees it again.
-		if(check==0 &&  transform.FindChild("Tutorial")!=null)
+		if(tutorialcompleted==0 &&  transform.FindChild("Tutorial")!=null)
 		{
 			TutorialObject = transform.FindChild("Tutorial").gameObject;
 			TutorialObject.SetActive (true);
@@ -64,9 +64,6 @@ public class TrackController : Base, IDisposable{
 			vehiclepointsparent = transform.FindChild ("newObstaclesPoint").transform;
 		}
 
-		int vh = 0;
-		int vlimit = 5;
-		string veht = string.Empty;
 
 		// When newObstaclesPoint exists, its direct children replace whatever vehicle points were
 		// set in the inspector.
@@ -87,7 +84,7 @@ public class TrackController : Base, IDisposable{
 
 		// Spawning waits until the tutorial is complete; during the tutorial the segment stays
 		// empty.
-		if (check == 1) {
+		if (tutorialcompleted == 1) {
 			this.Invoke ("Spawn", 0.1f);
 		}
 	}
@@ -95,7 +92,7 @@ public class TrackController : Base, IDisposable{
 	// Use this for initialization
 	protected override void Start () {
 		if (isAvoidVehicles) {
-			renderbounds = RunnerGame.Utils.getRenderounds (transform.parent);
+			renderbounds = RunnerGame.Utils.getRenderBounds (transform.parent);
 		}
 
 		for (int i = 0; i < powerup_prefabs.Count; i++) {
@@ -120,8 +117,8 @@ public class TrackController : Base, IDisposable{
 		// Runs the same setup as SetTutorialMode because pooled or re-enabled segments pass
 		// through here again, not through Start.
 		isAvoidVehicles = IsTrackExist (transform.parent.name);
-		int check = PlayerPrefs.GetInt ("TutorialCompleted", 0);
-		if (check == 0 && transform.FindChild ("Tutorial") != null) {
+		int tutorialcompleted = PlayerPrefs.GetInt ("TutorialCompleted", 0);
+		if (tutorialcompleted == 0 && transform.FindChild ("Tutorial") != null) {
 			TutorialObject = transform.FindChild ("Tutorial").gameObject;
 			TutorialObject.SetActive (true);
 		}
@@ -129,9 +126,6 @@ public class TrackController : Base, IDisposable{
 		if (transform.FindChild ("newObstaclesPoint") != null) {
 			vehiclepointsparent = transform.FindChild ("newObstaclesPoint").transform;
 		}
-		int vh = 0;
-		int vlimit = 5;
-		string veht = string.Empty;
 
 		if (vehiclepointsparent != null) {
 			vehicle_points.Clear ();
@@ -146,7 +140,7 @@ public class TrackController : Base, IDisposable{
 			}
 		}
 
-		if (check == 1) {
+		if (tutorialcompleted == 1) {
 			this.Invoke ("Spawn", 0.1f);
 		}
 	}
@@ -252,12 +246,12 @@ public class TrackController : Base, IDisposable{
 		return false;
 	}
 
-	bool IsPointExist(GameObject obj,List<GameObject> objectsa,float range)
+	bool IsPointExist(GameObject obj,List<GameObject> locobjects,float range)
 	{
-		for (int i = 0; i < objectsa.Count; i++) {
-			if (objectsa [i] != null && Vector3.Distance (objectsa [i].transform.position, obj.transform.position) < range) {
+		for (int i = 0; i < locobjects.Count; i++) {
+			if (locobjects [i] != null && Vector3.Distance (locobjects [i].transform.position, obj.transform.position) < range) {
 				// Same check as IsPointExist_X but with a wider 4-unit lane tolerance.
-				if (Mathf.Abs(objectsa [i].transform.position.x-obj.transform.position.x)<4) {
+				if (Mathf.Abs(locobjects [i].transform.position.x-obj.transform.position.x)<4) {
 					return true;
 				}
 			}

@@ -121,8 +121,8 @@ public class Tutorial : MonoBehaviour
 		EventSender.SendEvent<PLAYERMOVEMODE> (player.playermodeaction, PLAYERMOVEMODE.NONE);
 		TutorialSwipeMode = TARGETSWIPEMODE.HOVERBOARD;
 
-		TorlaVik.GamePlay ffrGame =TargetsViewer.GetTagetClass (typeof(TorlaVik.GamePlay)) as TorlaVik.GamePlay;
-		ffrGame.HoverboardActivate ();
+		TorlaVik.GamePlay gameplay =TargetsViewer.GetTagetClass (typeof(TorlaVik.GamePlay)) as TorlaVik.GamePlay;
+		gameplay.HoverboardActivate ();
 	}
 
 

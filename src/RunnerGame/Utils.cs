@@ -583,7 +583,7 @@ namespace RunnerGame
 			return Application.persistentDataPath+"/"+_filename;
 		}
 
-		public static Bounds getRenderounds(Transform boundobject)
+		public static Bounds getRenderBounds(Transform boundobject)
 		{
 			Bounds bounds = new Bounds( boundobject.transform.position, Vector3.zero );
 			Renderer[] renders = boundobject.GetComponentsInChildren<Renderer>();
